@@ -410,9 +410,8 @@ namespace DUCX.Configuration
                                 break;
 
                             case "ScanRate":
-                                // ScanRate is parsed as a byte, so values above 255 throw even
-                                // though the field is a ushort.
-                                Config.Fieldbus.ScanRate1s = (ushort)getByteValue(xe);
+                                // ScanRate is parsed as a byte, so values above 255 throw.
+                                Config.Fieldbus.ScanRate1s = (byte)getByteValue(xe);
                                 break;
 
                             case "SlaveAddress":
@@ -462,7 +461,7 @@ namespace DUCX.Configuration
                                 Config.CommsConfig[i].BaudRate = getNodeValue(xe);
                                 break;
 
-                            case "Bits":
+                            case "BitsPerChar":
                                 {
                                     // For Bits, Parity, RS485 and StopBits, text not listed leaves
                                     // the field unchanged. Bits stores 7 as 0 and 8 as 1.
@@ -620,24 +619,7 @@ namespace DUCX.Configuration
                                     }
                                     else
                                     {
-                                        if (xe.InnerText.Equals("Ultra Low Loss"))
-                                        {
-                                            Config.PortParams[port].CableType = 0;
-                                        }
-                                        else if (xe.InnerText.Equals("Low Loss"))
-                                        {
-                                            Config.PortParams[port].CableType = 1;
-                                        }
-                                        else if (xe.InnerText.Equals("RG213"))
-                                        {
-                                            Config.PortParams[port].CableType = 2;
-                                        }
-                                        else
-                                        { // default
-                                            // Unknown names fall back to 2, the same code as
-                                            // RG213.
-                                            Config.PortParams[port].CableType = 2;
-                                        }
+                                        Config.PortParams[port].CableType = (byte)cCableType.ConvertTextToType(xe.InnerText);
                                     }
                                 }
                                 break;

@@ -18,13 +18,12 @@ namespace DUCX.Configuration
             prvBSdescription = "";
         }
         /// <summary>
-        /// Source and Dest are shared with the original, not copied, so editing one route's element
-        /// changes both.
+        /// Source and Dest are copied, so editing the copy's elements leaves the original as it was.
         /// </summary>
         public cDataRouting(cDataRouting DataRouting)
         {
-            prvSource = DataRouting.prvSource;
-            prvDest = DataRouting.prvDest;
+            prvSource = new cRoutingElement(DataRouting.prvSource);
+            prvDest = new cRoutingElement(DataRouting.prvDest);
             prvQuantity = DataRouting.prvQuantity;
             prvBSdescription = DataRouting.prvBSdescription;
         }

@@ -48,6 +48,16 @@ namespace DUCX.Constants
         };
 
         /// <summary>
+        /// Interface types of the cards that are not radios.
+        /// </summary>
+        public const int DIRECT = 6;
+        public const int ETHERNET = 7;
+        public const int GPRS = 8;
+        public const int MODEM_AND_RADIO = 9;
+
+        public static int MAX_NUM_ITEMS { get { return LookUp.Count; } }
+
+        /// <summary>
         /// Index is a list position, not a Type code. An index outside the list throws.
         /// </summary>
         public static int Type (int Index)

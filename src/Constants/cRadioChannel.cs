@@ -113,6 +113,11 @@ namespace DUCX.Constants
 
 
     /// <summary>
+    /// The number of entries, separators included.
+    /// </summary>
+    public static int MAX_NUM_ITEMS { get { return LookUp.Count; } }
+
+    /// <summary>
     /// Index must be a valid list position, or the list indexer throws.
     /// </summary>
     public static int ChannelNo(int Index)

@@ -174,6 +174,7 @@ namespace DUCX.Forms
 					// This is the only instance of DUCX running so go ahead and execute
 					//
 					InitializeComponent();
+					InitialiseDebug();
 
 					// The "DUCX" prefix in this title is what later launches look for to find this
 					// window.
@@ -198,15 +199,18 @@ namespace DUCX.Forms
 					System.IO.Pipes.PipeAccessRule rule = new System.IO.Pipes.PipeAccessRule("Users",
 						System.IO.Pipes.PipeAccessRights.ReadWrite, System.Security.AccessControl.AccessControlType.Allow);
 					System.IO.Pipes.PipeSecurity security = new System.IO.Pipes.PipeSecurity();
-					security.AddAccessRule(rule);
+					// Mono has neither the "Users" account nor message mode: there the pipe is a
+					// byte-mode pipe without an access rule.
+					bool windows = Environment.OSVersion.Platform == PlatformID.Win32NT;
+					if (windows) security.AddAccessRule(rule);
 
 					// The server allows one client at a time, uses message mode and a 255-byte
 					// input buffer. Access is granted to the local "Users" group so that a second
 					// launch by any user on the machine can connect.
 					System.IO.Pipes.NamedPipeServerStream pipeServer
 						= new System.IO.Pipes.NamedPipeServerStream("DUCXpipe", System.IO.Pipes.PipeDirection.In,
-							1, System.IO.Pipes.PipeTransmissionMode.Message, System.IO.Pipes.PipeOptions.Asynchronous,
-							255, 0, security);
+							1, windows ? System.IO.Pipes.PipeTransmissionMode.Message : System.IO.Pipes.PipeTransmissionMode.Byte, System.IO.Pipes.PipeOptions.Asynchronous,
+							255, 0, windows ? security : null);
 					// Waiting is asynchronous, so Application.Run can start. The callback rearms
 					// itself after each message.
 					pipeServer.BeginWaitForConnection(new AsyncCallback(WaitForConnectionCallBack), pipeServer);
@@ -299,7 +303,7 @@ namespace DUCX.Forms
 				// The new server is created without the "Users" access rule that was used at
 				// startup.
 				pipeServer = new System.IO.Pipes.NamedPipeServerStream("DUCXpipe",
-					System.IO.Pipes.PipeDirection.In, 1, System.IO.Pipes.PipeTransmissionMode.Message, System.IO.Pipes.PipeOptions.Asynchronous);
+					System.IO.Pipes.PipeDirection.In, 1, Environment.OSVersion.Platform == PlatformID.Win32NT ? System.IO.Pipes.PipeTransmissionMode.Message : System.IO.Pipes.PipeTransmissionMode.Byte, System.IO.Pipes.PipeOptions.Asynchronous);
 				pipeServer.BeginWaitForConnection(new AsyncCallback(WaitForConnectionCallBack), pipeServer);
 			}
 			catch
@@ -345,7 +349,7 @@ namespace DUCX.Forms
         /// Watches for WM_DEVICECHANGE with DBT_DEVNODES_CHANGED and rescans serial ports. The scan
         /// is skipped while prvIgnoreWndProc is set by TemporarilyIgnoreDeviceConnections.
         /// </summary>
-        protected override void WndProc(ref Message m)
+        protected override void WndProc(ref System.Windows.Forms.Message m)
         {
             if (!prvIgnoreWndProc)
             {
@@ -1161,6 +1165,7 @@ namespace DUCX.Forms
 
 		private void ReportToolStripButton_Click(object sender, EventArgs e)
 		{
+			printToolStripMenuItem1_Click(sender, e);
 		}
 		
 

@@ -22,5 +22,29 @@ namespace DUCX.Properties {
                 this["Setting"] = value;
             }
         }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string FileHistory {
+            get {
+                return ((string)(this["FileHistory"]));
+            }
+            set {
+                this["FileHistory"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string ConfigPort {
+            get {
+                return ((string)(this["ConfigPort"]));
+            }
+            set {
+                this["ConfigPort"] = value;
+            }
+        }
     }
 }
