@@ -58,6 +58,8 @@ namespace DUCX.Tests
             config.PortParams[1].Channel = 2;
             config.PortParams[1].CableType = 0;
 
+            // Two entries, as the configuration window leaves the table.
+            config.DataRouting = config.DataRouting.Take(2).ToList();
             config.NoEntries = 2;
             Route(config.DataRouting[0], 12, 4, 5, 2, 1, 10, 4, "pump running");
             Route(config.DataRouting[1], 18, 6, 3, 3, 2, 20, 2, "tank level");
