@@ -997,7 +997,12 @@ namespace DUCX.Forms
 
 		private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			ExitApplication();
+			// Application.Exit closes this form too; Mono's has no guard against being called
+			// again from here.
+			if (e.CloseReason != CloseReason.ApplicationExitCall)
+			{
+				ExitApplication();
+			}
 		}
 
 		private void openFileDialog_FileOk(object sender, CancelEventArgs e)

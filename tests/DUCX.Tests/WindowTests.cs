@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using CrystalDecisions.CrystalReports.Engine;
+using CrystalDecisions.Windows.Forms;
+using DUCX.Configuration;
+using DUCX.Constants;
+using DUCX.Forms;
+using Xunit;
+
+namespace DUCX.Tests
+{
+    /// <summary>
+    /// The windows, driven through their own members as the main window joins them.
+    /// </summary>
+    public class WindowTests
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        private static void Call(object owner, string name, params object[] args)
+        {
+            owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// Runs the action, closing each message box it shows; returns the last box's caption.
+        /// </summary>
+        private static string AnswerMessageBoxes(Action action)
+        {
+            string caption = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 200;
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    caption = box.Text;
+                    box.Close();
+                }
+            };
+            timer.Start();
+            action();
+            timer.Stop();
+            return caption;
+        }
+
+        private static cConfiguration SaveAndOpen(ConfigForm form)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "ducx-window-test.ducx");
+            new XmlConfigWriter().WriteConfig(path, form.Config, null, null);
+            return new XmlConfigReader().ReadXmlConfig(path);
+        }
+
+        [Fact]
+        public void EditedConfigurationIsSavedAndOpenedAgain()
+        {
+            MainForm main = new MainForm();
+            ConfigForm form = new ConfigForm(main, "", new cConfiguration(), false, "XTP Outstation");
+
+            Assert.True(form.VerifyComRoutingEntry(5, 2));
+            form.UpdateComRouting(null, 5, 2, "2 > 5");
+            Assert.False(form.ipAddressExists(3));
+            Assert.True(form.updateIpTableEntry(null, 3, "10.0.0.3"));
+            Assert.True(form.updateSmsTableEntry(0, "0123456789"));
+            DataGridView routes = Field<DataGridView>(form, "dataRoutingGrid");
+            Call(form, "insertDataRouting", INSERT.APPEND);
+            DataGridViewCellCollection cells = routes.Rows[0].Cells;
+            cells[(int)DATA_ROUTING.SOURCE_TYPE].Value = "Digital Input";
+            cells[(int)DATA_ROUTING.SOURCE_POINT].Value = "5";
+            cells[(int)DATA_ROUTING.DEST_TYPE].Value = "Fieldbus Input Register";
+            cells[(int)DATA_ROUTING.DEST_POINT].Value = "10";
+            cells[(int)DATA_ROUTING.QUANTITY].Value = "4";
+            cells[(int)DATA_ROUTING.DESCRIPTION].Value = "pump running";
+
+            Assert.True(form.validate());
+            Assert.True(form.Populate_Config());
+            ConfigForm reopened = new ConfigForm(main, "saved.ducx", SaveAndOpen(form), false, "saved");
+
+            Assert.Equal(2, reopened.Config.CommsRouting[5]);
+            Assert.Equal("10.0.0.3", reopened.Config.IPaddressTable.GetIpString(3));
+            Assert.Equal("0123456789", reopened.Config.SMSnumberTable.GetSmsNumber(0));
+            Assert.Equal(1, Field<DataGridView>(reopened, "dataRoutingGrid").Rows.Count);
+            Assert.Equal(Samples.Describe(form.Config.DataRouting[0]), Samples.Describe(reopened.Config.DataRouting[0]));
+            Assert.Equal("Station 0 Digital Input Number 5", reopened.SourceDataRoutingStrings[0]);
+
+            cells[(int)DATA_ROUTING.SOURCE_POINT].Value = "10001";
+            Assert.Equal("Invalid Configuration", AnswerMessageBoxes(() => Assert.False(form.validate())));
+        }
+
+        [Fact]
+        public void PortSettingsAcceptedWithOkAreSaved()
+        {
+            ConfigForm form = new ConfigForm(new MainForm(), "", new cConfiguration(), false, "XTP Outstation");
+            form.Config.CommsInterface[0] = cCommsInterface.MODEM_AND_RADIO;
+
+            PortSettingForm ports = new PortSettingForm(form, cPorts.COM1);
+            Assert.True(Field<GroupBox>(ports, "GPRSgroupBox").Enabled);
+            Field<RadioButton>(ports, "parityOddRadioButton").Checked = true;
+            Field<RadioButton>(ports, "bitLength7RadioButton").Checked = true;
+            Field<NumericUpDown>(ports, "AerialGainNumericUpDown").Value = 6;
+            Field<ComboBox>(ports, "CableTypeComboBox").SelectedItem = "RG58";
+            Field<TextBox>(ports, "APNtextBox").Text = "internet";
+            Call(ports, "OKbutton_Click", null, EventArgs.Empty);
+            cConfiguration saved = SaveAndOpen(form);
+
+            Assert.Equal(cParity.ODD, saved.CommsConfig[0].Parity);
+            Assert.Equal(cBitLength.BITS7, saved.CommsConfig[0].Bits);
+            Assert.Equal(6, saved.PortParams[0].AerialGain);
+            Assert.Equal(3, saved.PortParams[0].CableType);
+            Assert.Equal("internet", saved.PortParams[0].APN);
+            Assert.Equal(cCommsInterface.MODEM_AND_RADIO, saved.CommsInterface[0]);
+        }
+
+        [Fact]
+        public void ReportShowsTheConfigurationsValues()
+        {
+            ConfigForm form = new ConfigForm(new MainForm(), "", Samples.Configuration(), false, "Report");
+            ReportForm report = new ReportForm("Report", form.Config, form.SourceDataRoutingStrings, form.DestDataRoutingStrings);
+
+            report.Show();
+            DataSet data = ((ReportDocument)Field<CrystalReportViewer>(report, "crystalReportViewer").ReportSource).DataSource;
+            report.Close();
+
+            Assert.Equal("10.0.0.3", data.Tables["OutstationIP"].Rows[0]["IPstring"]);
+            Assert.Equal("pump running", data.Tables["Line"].Rows[0]["Description"]);
+            Assert.Equal(form.SourceDataRoutingStrings[0], data.Tables["Line"].Rows[0]["SourceText"]);
+            Assert.Single(data.Tables["XTP"].Rows);
+            Assert.Equal(5, form.Config.PortParams[0].Channel);
+        }
+
+        [Fact]
+        public void ProgramStartsWithItsVersionTitleAndStopsOnExit()
+        {
+            MainForm main = new MainForm();
+            string title = null;
+            main.Shown += (s, e) => { title = main.Text; main.Close(); };
+
+            // Its own thread, since closing the program ends that thread's message loop.
+            Thread program = new Thread(() => main.Run(new string[0]));
+            program.Start();
+            Assert.True(program.Join(60000));
+
+            Assert.Equal("DUCX - Version " + main.DucxVersion, title);
+            Assert.False(main.StateMachine.Running);
+        }
+    }
+}
