@@ -167,6 +167,14 @@ namespace DUCX.Forms
 					}
 				}
 
+				// Mono names every managed process after the runtime and gives it no window title, so
+				// there a running copy is found by its pipe instead.
+				if ((i == listProcessess.Items.Count) && (args.Length > 0) &&
+					(Environment.OSVersion.Platform != PlatformID.Win32NT) && HandFileToRunningCopy(args[0]))
+				{
+					i = -1;
+				}
+
 				// The loop ran to the end without a break, so no other DUCX window was found and
 				// this process becomes the running copy.
 				if (i == listProcessess.Items.Count)
@@ -244,6 +252,27 @@ namespace DUCX.Forms
 
 				MessageBox.Show(this,"DUCX has experienced an unhandled exception:\n\n" + msg, "Fatal DUCX Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				ExitApplication();
+			}
+		}
+
+		/// <summary>
+		/// Sends the file to the copy listening on the "DUCXpipe" pipe; false when none listens.
+		/// </summary>
+		private static bool HandFileToRunningCopy(String _file)
+		{
+			try
+			{
+				using (System.IO.Pipes.NamedPipeClientStream pipeClient = new System.IO.Pipes.NamedPipeClientStream(".", "DUCXpipe", System.IO.Pipes.PipeDirection.Out))
+				{
+					pipeClient.Connect(1000);
+					byte[] buffer = System.Text.Encoding.UTF8.GetBytes(_file);
+					pipeClient.Write(buffer, 0, buffer.Length);
+				}
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
 			}
 		}
 
