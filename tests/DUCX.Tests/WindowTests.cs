@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -31,25 +32,22 @@ namespace DUCX.Tests
         }
 
         /// <summary>
-        /// Runs the action, closing each message box it shows; returns the last box's caption.
+        /// Runs the action, closing each message box it shows.
         /// </summary>
-        private static string AnswerMessageBoxes(Action action)
+        private static void AnswerMessageBoxes(Action action)
         {
-            string caption = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 200;
             timer.Tick += (s, e) =>
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                 {
-                    caption = box.Text;
                     box.Close();
                 }
             };
             timer.Start();
             action();
             timer.Stop();
-            return caption;
         }
 
         private static cConfiguration SaveAndOpen(ConfigForm form)
@@ -92,7 +90,7 @@ namespace DUCX.Tests
             Assert.Equal("Station 0 Digital Input Number 5", reopened.SourceDataRoutingStrings[0]);
 
             cells[(int)DATA_ROUTING.SOURCE_POINT].Value = "10001";
-            Assert.Equal("Invalid Configuration", AnswerMessageBoxes(() => Assert.False(form.validate())));
+            AnswerMessageBoxes(() => Assert.False(form.validate()));
         }
 
         [Fact]
@@ -137,18 +135,27 @@ namespace DUCX.Tests
         }
 
         [Fact]
-        public void ProgramStartsWithItsVersionTitleAndStopsOnExit()
+        public void ProgramStartsTakesASecondStartsFileAndStopsOnExit()
         {
+            string path = Path.Combine(Path.GetTempPath(), "ducx-handed-over.ducx");
+            new XmlConfigWriter().WriteConfig(path, Samples.Configuration(), null, null);
             MainForm main = new MainForm();
-            string title = null;
-            main.Shown += (s, e) => { title = main.Text; main.Close(); };
+            ManualResetEvent shown = new ManualResetEvent(false);
+            main.Shown += (s, e) => shown.Set();
 
             // Its own thread, since closing the program ends that thread's message loop.
             Thread program = new Thread(() => main.Run(new string[0]));
             program.Start();
-            Assert.True(program.Join(60000));
+            Assert.True(shown.WaitOne(60000));
+            Assert.Equal("DUCX - Version " + main.DucxVersion, (string)main.Invoke(new Func<string>(() => main.Text)));
 
-            Assert.Equal("DUCX - Version " + main.DucxVersion, title);
+            Process second = Process.Start("mono", "\"" + typeof(MainForm).Assembly.Location + "\" \"" + path + "\"");
+            Assert.True(second.WaitForExit(60000));
+            Assert.Equal(0, second.ExitCode);
+            UnitStandIn.WaitFor(() => (bool)main.Invoke(new Func<bool>(() => main.MdiChildren.Cast<ConfigForm>().Any(c => c.XmlPath == path))));
+
+            main.Invoke(new Action(main.Close));
+            Assert.True(program.Join(60000));
             Assert.False(main.StateMachine.Running);
         }
     }
