@@ -428,7 +428,7 @@ namespace DUCX.Configuration
         }
 
         //---------------------------------------------------------
-        private bool checkDefaultDataRoutingItem(cDataRouting DataRouting)
+        internal bool checkDefaultDataRoutingItem(cDataRouting DataRouting)
         {
             bool Valid = false;
             cDataRouting MinimumDataRouting = new cDataRouting();

@@ -234,14 +234,11 @@ namespace DUCX.Forms
 
             // Entries past NoEntries are shown up to the last one that is not a blank entry, since
             // a configuration read from a file does not set NoEntries.
-            cDataRouting blank = new cDataRouting();
+            XmlConfigWriter writer = new XmlConfigWriter();
             int count = prvConfig.NoEntries;
             for (int i = 0; i < prvConfig.DataRouting.Count; i++)
             {
-                cDataRouting d = prvConfig.DataRouting[i];
-                if ((d.Quantity != blank.Quantity) || (d.Source.PointNo != blank.Source.PointNo) || (d.Source.Address != blank.Source.Address) ||
-                    (d.Source.Type != blank.Source.Type) || (d.Dest.PointNo != blank.Dest.PointNo) ||
-                    (d.Dest.Address != blank.Dest.Address) || (d.Dest.Type != blank.Dest.Type))
+                if (writer.checkDefaultDataRoutingItem(prvConfig.DataRouting[i]))
                 {
                     count = Math.Max(count, i + 1);
                 }
