@@ -497,9 +497,10 @@ namespace DUCX.Forms
 
             try
             {
-                // Only the IP address is read back on OK. The subnet mask and gateway are read
-                // only by their controls' Click handlers.
+                // The IP address, subnet mask and gateway are read back from their controls on OK.
                 prvPortParams.IpAddress = IPaddressControl.GetAddressBytes();
+                prvPortParams.SubnetMask = SubnetMaskControl.GetAddressBytes();
+                prvPortParams.DefaultGateway = DefaultGatewayControl.GetAddressBytes();
 
                 prvParent.SetPortParameters(prvPort, prvPortParams);
                 prvParent.SetCommsInterface(prvPort, prvCommsInterfaceType);
