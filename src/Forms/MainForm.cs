@@ -470,9 +470,16 @@ namespace DUCX.Forms
 
             foreach (Process proc in allProc)
             {
-                if (proc.ProcessName.Equals("ttermpro"))
+                try
                 {
-                    proc.CloseMainWindow();
+                    if (proc.ProcessName.Equals("ttermpro"))
+                    {
+                        proc.CloseMainWindow();
+                    }
+                }
+                catch (InvalidOperationException)
+                {
+                    // The process ended after the list was read; it needs no close request.
                 }
             }
         }
