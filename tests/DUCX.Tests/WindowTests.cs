@@ -12,6 +12,7 @@ using CrystalDecisions.Windows.Forms;
 using DUCX.Configuration;
 using DUCX.Constants;
 using DUCX.Forms;
+using IPAddressControlLib;
 using Xunit;
 
 namespace DUCX.Tests
@@ -106,6 +107,9 @@ namespace DUCX.Tests
             Field<NumericUpDown>(ports, "AerialGainNumericUpDown").Value = 6;
             Field<ComboBox>(ports, "CableTypeComboBox").SelectedItem = "RG58";
             Field<TextBox>(ports, "APNtextBox").Text = "internet";
+            Field<IPAddressControl>(ports, "IPaddressControl").Text = "10.1.2.3";
+            Field<IPAddressControl>(ports, "SubnetMaskControl").Text = "255.255.0.0";
+            Field<IPAddressControl>(ports, "DefaultGatewayControl").Text = "10.1.0.1";
             Call(ports, "OKbutton_Click", null, EventArgs.Empty);
             cConfiguration saved = SaveAndOpen(form);
 
@@ -114,6 +118,9 @@ namespace DUCX.Tests
             Assert.Equal(6, saved.PortParams[0].AerialGain);
             Assert.Equal(3, saved.PortParams[0].CableType);
             Assert.Equal("internet", saved.PortParams[0].APN);
+            Assert.Equal("10.1.2.3", saved.PortParams[0].IpAddressString);
+            Assert.Equal("255.255.0.0", saved.PortParams[0].SubnetMaskString);
+            Assert.Equal("10.1.0.1", saved.PortParams[0].DefaultGatewayString);
             Assert.Equal(cCommsInterface.MODEM_AND_RADIO, saved.CommsInterface[0]);
         }
 
@@ -135,19 +142,27 @@ namespace DUCX.Tests
         }
 
         [Fact]
-        public void ProgramStartsTakesASecondStartsFileAndStopsOnExit()
+        public void ProgramStartsWithAFileTakesASecondStartsFileAndStopsOnExit()
         {
             string path = Path.Combine(Path.GetTempPath(), "ducx-handed-over.ducx");
+            string started = Path.Combine(Path.GetTempPath(), "ducx-started.ducx");
             new XmlConfigWriter().WriteConfig(path, Samples.Configuration(), null, null);
+            File.Copy(path, started, true);
             MainForm main = new MainForm();
             ManualResetEvent shown = new ManualResetEvent(false);
             main.Shown += (s, e) => shown.Set();
 
             // Its own thread, since closing the program ends that thread's message loop.
-            Thread program = new Thread(() => main.Run(new string[0]));
+            Thread program = new Thread(() => main.Run(new[] { started }));
             program.Start();
             Assert.True(shown.WaitOne(60000));
             Assert.Equal("DUCX - Version " + main.DucxVersion, (string)main.Invoke(new Func<string>(() => main.Text)));
+
+            // The command line's file opens in a window made on the main window's thread.
+            Func<ConfigForm> opened = () => main.MdiChildren.Cast<ConfigForm>().FirstOrDefault(c => c.XmlPath == started);
+            UnitStandIn.WaitFor(() => (bool)main.Invoke(new Func<bool>(() => opened() != null)));
+            Assert.False((bool)main.Invoke(new Func<bool>(() => opened().InvokeRequired)));
+            Samples.AssertSameSections(Samples.Configuration(), ((ConfigForm)main.Invoke(opened)).Config);
 
             Process second = Process.Start("mono", "\"" + typeof(MainForm).Assembly.Location + "\" \"" + path + "\"");
             Assert.True(second.WaitForExit(60000));
