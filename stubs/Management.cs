@@ -24,13 +24,20 @@ namespace System.Management
         }
     }
 
+    public class ManagementObjectCollection : List<ManagementObject>, IDisposable
+    {
+        public void Dispose()
+        {
+        }
+    }
+
     public class ManagementObjectSearcher : IDisposable
     {
         public ManagementObjectSearcher(string _query)
         {
         }
 
-        public List<ManagementObject> Get()
+        public ManagementObjectCollection Get()
         {
             Dictionary<string, string> names = SerialPort.GetPortNames().ToDictionary(p => p, p => p);
 
@@ -43,13 +50,15 @@ namespace System.Management
                 }
             }
 
-            return names.Select(n =>
+            ManagementObjectCollection found = new ManagementObjectCollection();
+            found.AddRange(names.Select(n =>
             {
                 ManagementObject port = new ManagementObject();
                 port["DeviceID"] = n.Key;
                 port["Name"] = n.Value;
                 return port;
-            }).ToList();
+            }));
+            return found;
         }
 
         public void Dispose()

@@ -176,7 +176,7 @@ static class Unit
 
     static void Reply(byte opcode, byte[] payload)
     {
-        List<byte> frame = new List<byte> { (byte)(28 + ((opcode >> 5) & 3)), (byte)payload.Length, (byte)(payload.Length >> 8), 0, 1, 0xFB, (byte)(opcode & 0x1F) };
+        List<byte> frame = new List<byte> { (byte)(32 - (opcode >> 5)), (byte)payload.Length, (byte)(payload.Length >> 8), 0, 1, 0xFB, (byte)(opcode & 0x1F) };
         frame.AddRange(payload);
         frame.AddRange(Crc(frame.ToArray()));
         frame.Insert(0, 1);

@@ -61,6 +61,8 @@ namespace DUCX.Configuration
                 // bytes, giving a total of 304.
                 if (prvUpgradeImageSize % PADDING_ALIGNMENT != 0)
                     prvPaddingSize = PADDING_ALIGNMENT - (prvUpgradeImageSize % PADDING_ALIGNMENT);
+                else
+                    prvPaddingSize = 0;
 
                 prvTotalSize = prvUpgradeImageSize + prvPaddingSize;
             }

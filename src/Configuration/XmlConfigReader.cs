@@ -49,7 +49,7 @@ namespace DUCX.Configuration
         }
 
         /// <summary>
-        /// The parse helpers use the current culture and throw on empty, non-numeric or
+        /// The integer parse helpers use the current culture and throw on empty, non-numeric or
         /// out-of-range text. For example, "256" read as a byte throws OverflowException, which
         /// ends the whole read through the catch in ReadXmlConfig.
         /// </summary>
@@ -74,12 +74,12 @@ namespace DUCX.Configuration
         }
 
         /// <summary>
-        /// The text is parsed as a double and then narrowed to float. Whether "." or "," is the
-        /// decimal mark depends on the current culture.
+        /// The text is parsed as a double and then narrowed to float. The file always uses "." as
+        /// the decimal mark, whatever the current culture.
         /// </summary>
         float getFloatValue(XmlNode _node)
         {
-            return (float)Double.Parse(_node.InnerText);
+            return (float)Double.Parse(_node.InnerText, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         ushort getUshortValue(XmlNode _node)

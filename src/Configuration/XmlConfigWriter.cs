@@ -397,12 +397,12 @@ namespace DUCX.Configuration
                     // default lines are skipped.
                     attr.Value = System.Convert.ToString(i + 1);
                     Parent.Attributes.Append(attr);
-                    insertChild("SourcePointNo", prvConfig.DataRouting[i].Source.PointNo.ToString(), Parent, XMLdoc);
+                    insertChild("SourcePointNo", prvConfig.DataRouting[i].Source.PointNo.ToString(System.Globalization.CultureInfo.InvariantCulture), Parent, XMLdoc);
                     insertChild("SourceAddress", prvConfig.DataRouting[i].Source.Address.ToString(), Parent, XMLdoc);
                     // The type enum value indexes LookUp directly, so every type value must have
                     // an entry there.
                     insertChild("SourceType", DataRoutingParameters.LookUp[(int)prvConfig.DataRouting[i].Source.Type].TypeLabel, Parent, XMLdoc);
-                    insertChild("DestPointNo", prvConfig.DataRouting[i].Dest.PointNo.ToString(), Parent, XMLdoc);
+                    insertChild("DestPointNo", prvConfig.DataRouting[i].Dest.PointNo.ToString(System.Globalization.CultureInfo.InvariantCulture), Parent, XMLdoc);
                     insertChild("DestAddress", prvConfig.DataRouting[i].Dest.Address.ToString(), Parent, XMLdoc);
                     insertChild("DestType", DataRoutingParameters.LookUp[(int)prvConfig.DataRouting[i].Dest.Type].TypeLabel, Parent, XMLdoc);
                     insertChild("Quantity", prvConfig.DataRouting[i].Quantity.ToString(), Parent, XMLdoc);
@@ -562,11 +562,9 @@ namespace DUCX.Configuration
         private void insertChild(string name, string value, XmlElement parent, XmlDocument XMLdoc)
         {
             XmlElement child = XMLdoc.CreateElement(name);
-            // InnerXml parses the value as markup, so text containing '<' or '&' (a password,
-            // description or routing text) is read as XML rather than escaped, and malformed text
-            // throws out to WriteConfig's catch, which logs it and returns the partly built
-            // document.
-            child.InnerXml = value;
+            // The value is stored as text, so '<' or '&' in a password, description or routing
+            // text is escaped rather than read as markup.
+            child.InnerText = value;
             parent.AppendChild(child);
         }
 

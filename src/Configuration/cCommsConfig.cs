@@ -13,6 +13,14 @@ namespace DUCX.Configuration
         {
         }
 
+        /// <summary>
+        /// A copy to edit, so that changing it leaves this object as it was.
+        /// </summary>
+        public cCommsConfig Copy()
+        {
+            return (cCommsConfig)MemberwiseClone();
+        }
+
         public uint BaudRate
         {
             get { return m_baudRate;  }

@@ -101,5 +101,14 @@ namespace DUCX.Configuration
         public sbyte AerialGain { get { return m_aerialGain; } set { m_aerialGain = value; } }
         public byte CableLength { get { return m_cableLength; } set { m_cableLength = value; } }
         public byte CableType { get { return m_CableType; } set { m_CableType = value; } }
+
+        /// <summary>
+        /// A copy to edit, so that setting its values leaves this object as it was. The address
+        /// arrays are shared until one is replaced through its setter.
+        /// </summary>
+        public cPortParams Copy()
+        {
+            return (cPortParams)MemberwiseClone();
+        }
     }
 }

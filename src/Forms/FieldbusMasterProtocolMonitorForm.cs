@@ -142,10 +142,10 @@ namespace DUCX.Forms
             // that there are 16 bytes per line.
             Count = 0;
 
-            // Header bytes are green, payload blue, checksum red. For a frame that is not decoded,
-            // Payload is null and LogBytes would throw.
+            // Header bytes are green, payload blue, checksum red. A frame that is not decoded has
+            // no payload, so only its header and checksum are shown.
             LogBytes(Color.Green, xtp.Header);
-            LogBytes(Color.Blue, xtp.Payload);
+            if (xtp.Payload != null) LogBytes(Color.Blue, xtp.Payload);
             LogBytes(Color.Red, xtp.CRC);
             if (Count % 16 != 0) logTextBox.AppendText(Environment.NewLine);
             logTextBox.AppendText(Environment.NewLine);

@@ -163,7 +163,7 @@ namespace DUCX.Forms
 			// closeConfigurationToolStripMenuItem
 			// 
 			this.closeConfigurationToolStripMenuItem.Name = "closeConfigurationToolStripMenuItem";
-			this.closeConfigurationToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.C;
+			this.closeConfigurationToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F4;
 			this.closeConfigurationToolStripMenuItem.Size = new System.Drawing.Size(337, 30);
 			this.closeConfigurationToolStripMenuItem.Text = "&Close";
 			this.closeConfigurationToolStripMenuItem.Click += new System.EventHandler(this.closeConfigurationToolStripMenuItem_Click);

@@ -237,9 +237,9 @@ namespace DUCX.Forms
 				//
 				string msg;
 
-				// The message shown depends on whether any DUCX process was found, not on the type
-				// of exception.
-				if (listProcessess.Items.Count != 0)
+				// The message shown depends on whether a DUCX process other than this one was found,
+				// not on the type of exception.
+				if (listProcessess.Items.Count > 1)
 				{
 					msg = "Another instance of DUCX may be open. Close it then retry";
 				}
@@ -427,8 +427,9 @@ namespace DUCX.Forms
 
 			try
 			{
-				Searcher.Dispose();
-				foreach (System.Management.ManagementObject Mobject in Searcher.Get())
+				using (Searcher)
+				using (System.Management.ManagementObjectCollection found = Searcher.Get())
+				foreach (System.Management.ManagementObject Mobject in found)
 				{
 					Description = Mobject["Name"].ToString();
 					DeviceID = Mobject["DeviceID"].ToString();
@@ -824,6 +825,8 @@ namespace DUCX.Forms
 				{
 					if (configToSave.Populate_Config() == true)
 					{
+						// A cancelled dialog puts this path back, so a later Save still asks for a name.
+						String oldPath = configToSave.XmlPath;
 						if (String.IsNullOrEmpty(configToSave.XmlPath))
 						{
 							configToSave.XmlPath = prvDefaultFolder + "\\" + configToSave.Text + ".ducx";
@@ -837,7 +840,6 @@ namespace DUCX.Forms
 							System.IO.Directory.CreateDirectory(prvDefaultFolder);
 						}
 
-						String oldPath = configToSave.XmlPath;
 						saveFileDialog.InitialDirectory = prvDefaultFolder;
 						saveFileDialog.Title = "Save " + System.IO.Path.GetFileName(configToSave.XmlPath);
 						saveFileDialog.FileName = System.IO.Path.GetFileName(configToSave.XmlPath);
@@ -846,6 +848,10 @@ namespace DUCX.Forms
 						{
 							string fileName = saveFileDialog.FileName;
 							prvDefaultFolder = System.IO.Path.GetDirectoryName(fileName);
+						}
+						else
+						{
+							configToSave.XmlPath = oldPath;
 						}
 					}
 				}

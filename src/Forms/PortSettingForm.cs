@@ -9,10 +9,9 @@ namespace DUCX.Forms
     public partial class PortSettingForm : Form
     {
         /// <summary>
-        /// Every edit handler writes straight into prvCommsConfig and prvPortParams, the objects
-        /// read from the parent's configuration. The parent setters run only from OK, but Cancel
-        /// leaves those objects already changed, so a later reader of the parent's configuration
-        /// can see them.
+        /// Every edit handler writes straight into prvCommsConfig and prvPortParams, copies of the
+        /// objects in the parent's configuration. The parent setters run only from OK, so Cancel
+        /// leaves the parent's configuration as it was.
         /// </summary>
         private ConfigForm prvParent = null;
         private int prvPort = 0;
@@ -31,11 +30,11 @@ namespace DUCX.Forms
             // prvPortParams stays null for any port other than COM1 or COM2. The radio, GPRS and
             // address handlers dereference it, so they must never fire on COM3; CopyCOM3toView
             // disables those groups for that reason.
-            prvCommsConfig = Parent.Config.CommsConfig[prvPort];
+            prvCommsConfig = Parent.Config.CommsConfig[prvPort].Copy();
 
             if ((prvPort == cPorts.COM1) || (prvPort == cPorts.COM2))
             {
-                prvPortParams = Parent.Config.PortParams[prvPort];
+                prvPortParams = Parent.Config.PortParams[prvPort].Copy();
                 prvCommsInterfaceType = Parent.Config.DUCXstatus.CommsInterface[prvPort];
             }
 
@@ -43,7 +42,7 @@ namespace DUCX.Forms
 
             // This runs after InitializeComponent has wired the handlers. Loading the view
             // therefore fires the value-changed handlers, which write the loaded values straight
-            // back into the config objects.
+            // back into the copies.
             CopyCOMportToView();
         }
 
@@ -355,6 +354,7 @@ namespace DUCX.Forms
                 InterfaceComboBox.Visible = false;
                 RadioGroupBox.Enabled = false;
                 GPRSgroupBox.Enabled = false;
+                IPgroupBox.Enabled = false;
                 EthernetGroupBox.Enabled = false;
                 this.Width = comPortPanel.Location.X + comPortPanel.Width;
 
@@ -563,8 +563,10 @@ namespace DUCX.Forms
 
         private void AerialHelpButton_Click(object sender, EventArgs e)
         {
-            AerialGainHelp form = new AerialGainHelp();
-            form.ShowDialog();
+            using (AerialGainHelp form = new AerialGainHelp())
+            {
+                form.ShowDialog();
+            }
         }
 
         private void COMportGroupBox_Enter(object sender, EventArgs e)

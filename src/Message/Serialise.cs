@@ -903,7 +903,7 @@ namespace DUCX.Message
             {   // on error put back a blank cportparam..
                 for (int k = 0; k < 2; k++)
                 {
-                    Config.PortParams.Add( new cPortParams() );
+                    Config.PortParams[k] = new cPortParams();
                 }
             }
             return (_isValidPayload);

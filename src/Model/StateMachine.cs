@@ -500,8 +500,8 @@ namespace DUCX.Model
                         ActionProcessPingResponse((byte[])(_item.Data));
                         // The response handler sets prvPinged only for a ping response. In that
                         // case the state and event stored before the ping are restored and queued
-                        // again. Any other reply leaves the link marked disconnected, and the
-                        // stored event is not replayed.
+                        // again. Any other reply closes the link, and the stored event is not
+                        // replayed.
                         if (prvPinged)
                         {
                             CurrentState = prvPreviousState;
@@ -509,8 +509,16 @@ namespace DUCX.Model
                         }
                         else
                         {
+                            ActionDisconnect();
                             CurrentState = eSTATE_ID.COMM_DISCONNECTED;
                         }
+                        break;
+                    }
+                // A ping that gets no answer times out as a connected link does: the port is
+                // closed and the scan moves on.
+                case eEVENT_ID.CONNECTION_TIMED_OUT:
+                    {
+                        HandleStateCommConnected(_item);
                         break;
                     }
                 // In this state, a read or write request tears down the link; it is not stored.
@@ -1302,6 +1310,10 @@ namespace DUCX.Model
  
             prvDataRoutingReqCount = 0;
             prvDataRoutingTextReqCount = 0;
+            // A read that stopped part-way leaves these behind, so each read starts again from
+            // the entry count and the start of the IP table.
+            prvRequestDRT_NoEntries = false;
+            prvIPtableReqCount = 0;
 
             // Request the first message
             prvCurrentReqMessageState = eSTATE_ID.REQUEST_DATA_ROUTING;
@@ -1433,8 +1445,7 @@ namespace DUCX.Model
                             prvIPtableReqCount += msgsize;
                         }
 
-                        // prvIPtableReqCount is a field and is reset only here, so a read that
-                        // stops part-way resumes from the old offset next time.
+                        // prvIPtableReqCount is a field, reset here and at the start of each read.
                         if (prvIPtableReqCount >= 251)
                         {
                             prvIPtableReqCount = 0;
@@ -1491,14 +1502,6 @@ namespace DUCX.Model
             try
             {
 
-                // This value is built from header bytes, not taken from the decoded opcode, and
-                // the switch below matches it against opcode values. The low five bits of byte 1
-                // are subtracted from 32, shifted left by five, and added to byte 7. For example,
-                // if byte 1 ends in 0x1F and byte 7 is 0x10, the result is ((32 - 31) << 5) + 16 =
-                // 48. It is computed before Decode runs, so a message shorter than eight bytes
-                // throws and ends up in the catch below.
-                ushort payloadSize = (ushort)(((32 - (_msg[1] & 0x1f)) << 5) + _msg[7]);
-
                 XTP_Message xtp = new XTP_Message();
 
                 if (xtp.Decode(_msg) == false)
@@ -1510,7 +1513,7 @@ namespace DUCX.Model
                     byte[] payload = xtp.Payload;
 
                     Serialise serialise = new Serialise();
-                    switch (payloadSize)
+                    switch (xtp.OpCode)
                     {
                         case (byte)eOPCODE.RESPOND_PING_COMMAND:
                             {
@@ -1778,7 +1781,13 @@ namespace DUCX.Model
                                         // one bank image, so a 4096-byte file gives 2048 bytes per
                                         // bank. Bank 1 takes bytes 0 to 2047 and bank 2 takes
                                         // bytes 2048 to 4095.
-                                        if ((prvMasterFirmwareImage.Length % 2) == 0) // Sanity check. Firmware must be in 16 bit words, which means even bytes
+                                        if (prvMasterFirmwareImage == null)
+                                        {
+                                            // No upgrade was started on this side, so the unit is told to cancel.
+                                            prvSendMessageState = eSTATE_ID.SEND_DFU_CANCEL;
+                                            QueueEvent(new EventItem(eEVENT_ID.SEND_MESSAGE));
+                                        }
+                                        else if ((prvMasterFirmwareImage.Length % 2) == 0) // Sanity check. Firmware must be in 16 bit words, which means even bytes
                                         {
                                             uint firmwareStartOffset = 0;
                                             megalinkDFUConfig.UpgradeImageSize = (uint)(prvMasterFirmwareImage.Length / 2); //Upgrade image written in 16 bits. Need half number of bytes;

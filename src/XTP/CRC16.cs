@@ -108,6 +108,7 @@ namespace DUCX.XTP
 
             byte[] buffer = new byte[4096];
             int bytesRead;
+            Initialize();
             // Reads 4 KB blocks until the stream returns zero bytes.
             while((bytesRead = inputStream.Read(buffer, 0, 4096)) > 0)
             {
@@ -123,6 +124,8 @@ namespace DUCX.XTP
 
         public byte[] ComputeHash(byte[] buffer, int offset, int count)
         {
+            // Each hash starts from zero, so the same object gives the same result every time.
+            Initialize();
             HashCore(buffer, offset, count);
             return HashFinal();
         }

@@ -100,7 +100,9 @@ namespace DUCX.XTP
             // Application
             prvPayload = (byte[]) payload.Clone();
             // Network
-            prvPayloadLength1 = (byte)(28 + ((opcode >> 5) & 3));
+            // The length field carries the opcode's upper bits as Decode reads them back: 28 for
+            // 0x80, 29 for 0x60, 30 for 0x40 and 31 for 0x20.
+            prvPayloadLength1 = (byte)(32 - (opcode >> 5));
             prvRouteLength = 0;
             prvPayloadLength = (UInt16) payload.Length;
             prvSystemAddress = 0;
@@ -191,7 +193,7 @@ namespace DUCX.XTP
                     prvDest[i] = msg[6 + i];
                 }while (++i <= prvRouteLength);
                 prvOpCode = (byte)(msg[7] & 0x1F);
-                prvFlags = (byte)(msg[7] & 0xE0);
+                prvFlags = (byte)((msg[7] >> 5) & 0x03);
                 if (prvPayloadLength1 >= 28)
                 {
                     // Reverses the encoding, restoring the upper opcode bits from the length

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using DUCX.Configuration;
@@ -25,16 +26,42 @@ namespace DUCX.Tests
             Assert.Equal(137, received.OpCode);
             Assert.Equal(payload, received.Payload);
             Assert.Equal(sent.calcCRC(sent.Message.Skip(1).Take(frame.Length - 3).ToArray()), received.CRC);
+
+            // An opcode whose upper bits go in the length field as another value than 128's.
+            frame = new XTP_Message(0x25, payload).Message;
+            frame[5] = 1;
+            Assert.Equal(0x25, new XTP_Message(frame).OpCode);
+
+            CRC16 crc = new CRC16();
+            Assert.Equal(crc.ComputeHash(payload), crc.ComputeHash(payload));
         }
 
         [Fact]
         public void SavedConfigurationOpensWithItsValues()
         {
             cConfiguration config = Samples.Configuration();
+            config.PortParams[1].Password = "a&b<c";
+            config.DataRouting[1].Dest.PointNo = 20.5f;
             string path = Path.Combine(Path.GetTempPath(), "ducx-core-test.ducx");
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            cConfiguration read = null;
 
-            new XmlConfigWriter().WriteConfig(path, config, null, null);
-            cConfiguration read = new XmlConfigReader().ReadXmlConfig(path);
+            // Saved where "." is the decimal mark, opened where it is ",".
+            File.Delete(path);
+            try
+            {
+                Samples.AnswerMessageBoxes(() =>
+                {
+                    CultureInfo.CurrentCulture = new CultureInfo("en-US");
+                    new XmlConfigWriter().WriteConfig(path, config, null, null);
+                    CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                    read = new XmlConfigReader().ReadXmlConfig(path);
+                });
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
 
             Samples.AssertSameSections(config, read);
             Assert.Equal(config.CommsInterface.Take(2), read.CommsInterface.Take(2));

@@ -25,6 +25,38 @@ namespace DUCX.Tests
             return stateMachine;
         }
 
+        /// <summary>
+        /// The status a scripted unit answers with: firmware 1.0.18, bank 1, COM1 radio, COM2 Ethernet.
+        /// </summary>
+        private static readonly byte[] Status = { 1, 0x12, 0x10, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 2, 1, 13, 7 };
+
+        private static StateMachine ConnectScripted(UnitStandIn unit, StateMachine stateMachine = null)
+        {
+            stateMachine = stateMachine ?? new StateMachine(new MainForm());
+            stateMachine.Config = new cConfiguration();
+            stateMachine.QueueEvent(new EventItem(eEVENT_ID.CONNECT, new List<SerialPortBean> { new SerialPortBean(unit.Port) }));
+            Assert.Equal((byte)eOPCODE.PING_COMMAND, unit.Read().OpCode);
+            unit.Answer((byte)eOPCODE.RESPOND_PING_COMMAND, Status);
+            UnitStandIn.WaitFor(() => stateMachine.Config.DUCXstatus.TargetVersionNo != 0);
+            return stateMachine;
+        }
+
+        /// <summary>
+        /// Asks for a read, which pings first, and takes the ping off the line.
+        /// </summary>
+        private static void RequestRead(UnitStandIn unit, StateMachine stateMachine)
+        {
+            stateMachine.QueueEvent(new EventItem(eEVENT_ID.READ_FROM_DEVICE));
+            Assert.Equal((byte)eOPCODE.PING_COMMAND, unit.Read().OpCode);
+        }
+
+        private static void AssertEntryCountRequested(UnitStandIn unit)
+        {
+            XTP_Message request = unit.Read();
+            Assert.Equal((byte)eOPCODE.GET_DATA_ROUTING_REQUEST, request.OpCode);
+            Assert.Equal(new byte[] { 0xFF, 0xFF }, request.Payload.Take(2));
+        }
+
         private static void Stop(StateMachine stateMachine)
         {
             stateMachine.QueueEvent(new EventItem(eEVENT_ID.SHUTDOWN));
@@ -43,6 +75,47 @@ namespace DUCX.Tests
                 Assert.Equal(1, status.CurrentBank);
                 Assert.Equal(new[] { 13, 7 }, status.CommsInterface.Take(2));
                 Assert.NotNull(stateMachine.SerialPort);
+                Stop(stateMachine);
+            }
+        }
+
+        [Fact]
+        public void PingAnsweredWithAnotherReplyOrNotAtAllClosesThePort()
+        {
+            using (UnitStandIn unit = new UnitStandIn(true))
+            {
+                StateMachine stateMachine = ConnectScripted(unit);
+
+                RequestRead(unit, stateMachine);
+                unit.Answer((byte)eOPCODE.MESSAGE_RECEIVED, new byte[0]);
+                UnitStandIn.WaitFor(() => stateMachine.SerialPort == null);
+
+                ConnectScripted(unit, stateMachine);
+                RequestRead(unit, stateMachine);
+                stateMachine.QueueEvent(new EventItem(eEVENT_ID.CONNECTION_TIMED_OUT));
+                UnitStandIn.WaitFor(() => stateMachine.SerialPort == null);
+                Stop(stateMachine);
+            }
+        }
+
+        [Fact]
+        public void ReadGoesOnAfterAPingAnswerWithFlagsAndStartsAgainAfterAnInterruptedRead()
+        {
+            using (UnitStandIn unit = new UnitStandIn(true))
+            {
+                StateMachine stateMachine = ConnectScripted(unit);
+
+                RequestRead(unit, stateMachine);
+                unit.Answer((byte)eOPCODE.RESPOND_PING_COMMAND, Status, 1);
+                AssertEntryCountRequested(unit);
+
+                // The entry count is never answered; the link is dropped and made again.
+                stateMachine.QueueEvent(new EventItem(eEVENT_ID.DISCONNECT));
+                UnitStandIn.WaitFor(() => stateMachine.SerialPort == null);
+                ConnectScripted(unit, stateMachine);
+                RequestRead(unit, stateMachine);
+                unit.Answer((byte)eOPCODE.RESPOND_PING_COMMAND, Status);
+                AssertEntryCountRequested(unit);
                 Stop(stateMachine);
             }
         }
@@ -70,6 +143,12 @@ namespace DUCX.Tests
         [Fact]
         public void FirmwareUpgradeSendsTheUpgradeBanksHalfOfTheImage()
         {
+            // A size that needs no padding after one that did.
+            DFUconfig sizes = new DFUconfig();
+            sizes.UpgradeImageSize = 301;
+            sizes.UpgradeImageSize = 300;
+            Assert.Equal(300u, sizes.TotalSize);
+
             using (UnitStandIn unit = new UnitStandIn())
             {
                 StateMachine stateMachine = Connect(unit);

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Windows.Forms;
 using DUCX.Configuration;
 using Xunit;
 
@@ -97,6 +99,25 @@ namespace DUCX.Tests
             Assert.Equal(expected.CommsRouting, actual.CommsRouting);
             Assert.Equal(expected.IPaddressTable.IPlist, actual.IPaddressTable.IPlist);
             Assert.Equal(expected.SMSnumberTable.SMStextNumberList, actual.SMSnumberTable.SMStextNumberList);
+        }
+
+        /// <summary>
+        /// Runs the action, closing each message box and file dialog it shows.
+        /// </summary>
+        public static void AnswerMessageBoxes(Action action)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 200;
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" || f.GetType().Name == "DialogForm").ToList())
+                {
+                    box.Close();
+                }
+            };
+            timer.Start();
+            action();
+            timer.Stop();
         }
 
         /// <summary>

@@ -11,6 +11,7 @@ using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Windows.Forms;
 using DUCX.Configuration;
 using DUCX.Constants;
+using DUCX.Events;
 using DUCX.Forms;
 using IPAddressControlLib;
 using Xunit;
@@ -30,25 +31,6 @@ namespace DUCX.Tests
         private static void Call(object owner, string name, params object[] args)
         {
             owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
-        }
-
-        /// <summary>
-        /// Runs the action, closing each message box it shows.
-        /// </summary>
-        private static void AnswerMessageBoxes(Action action)
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-            timer.Interval = 200;
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                {
-                    box.Close();
-                }
-            };
-            timer.Start();
-            action();
-            timer.Stop();
         }
 
         private static cConfiguration SaveAndOpen(ConfigForm form)
@@ -91,7 +73,7 @@ namespace DUCX.Tests
             Assert.Equal("Station 0 Digital Input Number 5", reopened.SourceDataRoutingStrings[0]);
 
             cells[(int)DATA_ROUTING.SOURCE_POINT].Value = "10001";
-            AnswerMessageBoxes(() => Assert.False(form.validate()));
+            Samples.AnswerMessageBoxes(() => Assert.False(form.validate()));
         }
 
         [Fact]
@@ -99,6 +81,12 @@ namespace DUCX.Tests
         {
             ConfigForm form = new ConfigForm(new MainForm(), "", new cConfiguration(), false, "XTP Outstation");
             form.Config.CommsInterface[0] = cCommsInterface.MODEM_AND_RADIO;
+
+            PortSettingForm cancelled = new PortSettingForm(form, cPorts.COM1);
+            Field<RadioButton>(cancelled, "parityEvenRadioButton").Checked = true;
+            Call(cancelled, "cancelButton_Click", null, EventArgs.Empty);
+            Assert.Equal(cParity.NONE, form.Config.CommsConfig[0].Parity);
+            Assert.False(Field<GroupBox>(new PortSettingForm(form, cPorts.COM3), "IPgroupBox").Enabled);
 
             PortSettingForm ports = new PortSettingForm(form, cPorts.COM1);
             Assert.True(Field<GroupBox>(ports, "GPRSgroupBox").Enabled);
@@ -163,6 +151,18 @@ namespace DUCX.Tests
             UnitStandIn.WaitFor(() => (bool)main.Invoke(new Func<bool>(() => opened() != null)));
             Assert.False((bool)main.Invoke(new Func<bool>(() => opened().InvokeRequired)));
             Samples.AssertSameSections(Samples.Configuration(), ((ConfigForm)main.Invoke(opened)).Config);
+
+            // Ctrl+C is left to the text being edited, and the monitor shows a frame it can't decode.
+            main.Invoke(new Action(() => Call(main, "ProcessCmdKey", System.Windows.Forms.Message.Create(main.Handle, 0x100, (IntPtr)Keys.C, IntPtr.Zero), Keys.Control | Keys.C)));
+            Assert.NotNull(main.Invoke(opened));
+            main.Invoke(new Action(() => main.LogRx(new byte[] { 1, 2, 3 })));
+
+            // A new configuration whose Save As is cancelled still has no file.
+            main.Invoke(new Action(() => main.StateMachine.QueueEvent(new EventItem(eEVENT_ID.XML_FILE_READ, null))));
+            Func<ConfigForm> created = () => main.MdiChildren.Cast<ConfigForm>().FirstOrDefault(c => c.Text == "Configuration");
+            UnitStandIn.WaitFor(() => (bool)main.Invoke(new Func<bool>(() => created() != null)));
+            main.Invoke(new Action(() => Samples.AnswerMessageBoxes(main.SaveXMLfileAs)));
+            Assert.Equal("", ((ConfigForm)main.Invoke(created)).XmlPath);
 
             Process second = Process.Start("mono", "\"" + typeof(MainForm).Assembly.Location + "\" \"" + path + "\"");
             Assert.True(second.WaitForExit(60000));
