@@ -166,7 +166,7 @@ namespace DUCX.Constants
 
     public enum FieldbusIndex
     {
-        FieldbusMasterProtocol = 0,
+        MASTER_PROTOCOL = 0,
         MASTER_SLAVE,
         MASTER_PORT,
         MASTER_SCAN_RATE,
@@ -175,7 +175,7 @@ namespace DUCX.Constants
         MASTER_TIMEOUT
     }
 
-    public enum FieldbusFieldbusMasterProtocol
+    public enum FieldbusProtocol
     {
         MODBUS_RTU = 0,
         MITSUBISHI,
@@ -254,7 +254,7 @@ namespace DUCX.Constants
     
     public enum DFUCancelState
     {
-        DFU_eSTATE_IDLE = 0,
+        DFU_STATE_IDLE = 0,
         DFU_STATE_INITIALISING,
         DFU_STATE_DATA,
         DFU_STATE_VERIFY,

@@ -228,7 +228,7 @@ namespace DUCX.Forms
                 xtp.SlowScanWindow, xtp.SlowScanRate, xtp.FastRetries);
 
             FieldBus fieldbus = prvConfig.Fieldbus;
-            fillSettings(fieldbusGrid, FieldbusLabels, (FieldbusFieldbusMasterProtocol)fieldbus.FieldbusMasterProtocol,
+            fillSettings(fieldbusGrid, FieldbusLabels, (FieldbusProtocol)fieldbus.FieldbusMasterProtocol,
                 fieldbus.CommsConfig, portText(fieldbus.MasterPort), fieldbus.ScanRate1s, fieldbus.SlaveAddress,
                 fieldbus.Retries, fieldbus.RxTimeoutMs);
 
@@ -419,7 +419,7 @@ namespace DUCX.Forms
                 xtp.FastRetries = byte.Parse(setting(xtpGrid, (int)XTP_INDEX.FAST_RETRIES));
 
                 FieldBus fieldbus = _config.Fieldbus;
-                fieldbus.FieldbusMasterProtocol = (byte)(FieldbusFieldbusMasterProtocol)Enum.Parse(typeof(FieldbusFieldbusMasterProtocol), setting(fieldbusGrid, (int)FieldbusIndex.FieldbusMasterProtocol));
+                fieldbus.FieldbusMasterProtocol = (byte)(FieldbusProtocol)Enum.Parse(typeof(FieldbusProtocol), setting(fieldbusGrid, (int)FieldbusIndex.MASTER_PROTOCOL));
                 fieldbus.CommsConfig = byte.Parse(setting(fieldbusGrid, (int)FieldbusIndex.MASTER_SLAVE));
                 fieldbus.MasterPort = (ushort)portValue(setting(fieldbusGrid, (int)FieldbusIndex.MASTER_PORT));
                 fieldbus.ScanRate1s = byte.Parse(setting(fieldbusGrid, (int)FieldbusIndex.MASTER_SCAN_RATE));

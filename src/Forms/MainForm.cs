@@ -54,7 +54,7 @@ namespace DUCX.Forms
 		private StateMachine prvStateMachine = null;
 		#endregion
 
-		private FieldbusMasterProtocolMonitorForm prvFieldbusMasterProtocolMonitorForm = null;
+		private ProtocolMonitorForm prvProtocolMonitorForm = null;
 
 		private IDictionary<String, String> prvChildConfigFormNames = new Dictionary<String, String>();
 		private List<String> prvChildRecentFileNames = new List<String>();
@@ -95,8 +95,8 @@ namespace DUCX.Forms
 		[Conditional("DEBUG")]
 		public void InitialiseDebug()
 		{
-			prvFieldbusMasterProtocolMonitorForm = new FieldbusMasterProtocolMonitorForm(this);
-			prvFieldbusMasterProtocolMonitorForm.Show();
+			prvProtocolMonitorForm = new ProtocolMonitorForm(this);
+			prvProtocolMonitorForm.Show();
 		}
 		#endregion
 
@@ -971,17 +971,17 @@ namespace DUCX.Forms
 
 		public void LogTx(Byte[] data)
 		{
-			if (this.prvFieldbusMasterProtocolMonitorForm != null)
+			if (this.prvProtocolMonitorForm != null)
 			{
-				this.prvFieldbusMasterProtocolMonitorForm.LogTx(data);
+				this.prvProtocolMonitorForm.LogTx(data);
 			}
 		}
 
 		public void LogRx(Byte[] data)
 		{
-			if (this.prvFieldbusMasterProtocolMonitorForm != null)
+			if (this.prvProtocolMonitorForm != null)
 			{
-				this.prvFieldbusMasterProtocolMonitorForm.LogRx(data);
+				this.prvProtocolMonitorForm.LogRx(data);
 			}
 		}
 		#region Private Functions

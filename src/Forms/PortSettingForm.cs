@@ -186,33 +186,32 @@ namespace DUCX.Forms
                 DefaultGatewayControl.SetAddressBytes(prvPortParams.DefaultGateway);
 
                 int LowChannel = 0;
-                int Gain = 0;
+                int BandsToSkip = 0;
 
                 RadioChannelComboBox.Items.Clear();
 
-                // Gain here is not aerial gain. It counts how many empty-terminated blocks of
-                // cRadioChannel entries to skip before listing channels. For example, Gain = 2
-                // skips two blocks.
+                // BandsToSkip counts how many empty-terminated blocks of cRadioChannel entries to
+                // skip before listing channels. For example, BandsToSkip = 2 skips two blocks.
                 switch (prvPortParams.Password)
                 {
                     case "0":
                     case "Lorrarix":
-                        Gain = 2;
+                        BandsToSkip = 2;
                         break;
 
                     case "1":
                     case "EMR":
-                        Gain = 3;
+                        BandsToSkip = 3;
                         break;
 
                     case "2":
                     case "EPS":
-                        Gain = 4;
+                        BandsToSkip = 4;
                         break;
 
                     case "3":
                     case "GARNENIA":
-                        Gain = 5;
+                        BandsToSkip = 5;
                         break;
 
                     case "457":
@@ -260,7 +259,7 @@ namespace DUCX.Forms
 
                     default:
                         if ((prvCommsInterfaceType == 14) || (prvCommsInterfaceType == 17) || (prvCommsInterfaceType == 19))
-                            Gain = 1;
+                            BandsToSkip = 1;
                         break;
                 }
 
@@ -270,7 +269,7 @@ namespace DUCX.Forms
                 {
                     // Each pass advances LowChannel past one block of entries, including that
                     // block's empty terminator. It also stops at MAX_NUM_ITEMS.
-                    while (Gain-- != 0)
+                    while (BandsToSkip-- != 0)
                     {
                         do
                         {

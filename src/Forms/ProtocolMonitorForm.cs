@@ -10,12 +10,12 @@ namespace DUCX.Forms
     /// Protocol monitor window. Sent and received frames are decoded and written out as a
     /// timestamped header block followed by coloured hex bytes.
     /// </summary>
-    public class FieldbusMasterProtocolMonitorForm : Form
+    public class ProtocolMonitorForm : Form
     {
         private System.ComponentModel.IContainer components = null;
         private MainForm m_parent = null;
  
-        public FieldbusMasterProtocolMonitorForm(MainForm parent)
+        public ProtocolMonitorForm(MainForm parent)
         {
             InitializeComponent();
             m_parent = parent;
@@ -32,7 +32,7 @@ namespace DUCX.Forms
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FieldbusMasterProtocolMonitorForm));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProtocolMonitorForm));
             this.logTextBox = new System.Windows.Forms.RichTextBox();
             this.clearButton = new System.Windows.Forms.Button();
             this.updateCheckBox = new System.Windows.Forms.CheckBox();
@@ -74,7 +74,7 @@ namespace DUCX.Forms
             this.updateCheckBox.Text = "Update";
             this.updateCheckBox.UseVisualStyleBackColor = true;
             // 
-            // FieldbusMasterProtocolMonitorForm
+            // ProtocolMonitorForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -84,7 +84,7 @@ namespace DUCX.Forms
             this.Controls.Add(this.clearButton);
             this.Controls.Add(this.logTextBox);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
-            this.Name = "FieldbusMasterProtocolMonitorForm";
+            this.Name = "ProtocolMonitorForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "XTP FieldbusMasterProtocol Monitor";
             this.ResumeLayout(false);
