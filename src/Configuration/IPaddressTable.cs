@@ -40,8 +40,7 @@ namespace DUCX.Configuration
                 {
                     if (_StationAddress < 251) // 1-250
                     {
-                        uint temp = serialiser.toUInt32(_ipAddr);
-                        m_ipList[_StationAddress] = temp;
+                        m_ipList[_StationAddress] = serialiser.toUInt32(_ipAddr);
                     }
                 }
                 else

@@ -160,15 +160,11 @@ namespace DUCX.Configuration
                     foreach (XmlElement xe in CONFIGURATION_list_item.ChildNodes)
                     {
                         String nodeName = xe.Name;
-                        UInt16 temp;
                         switch (nodeName)
                         {
                             case "FirmwareVersion":
                                 {
-                                    string version;
-                                    version = xe.InnerText.ToString();
-                                    temp = cFirmwareVersion.ToUInt(xe.InnerText.ToString());
-                                    Config.DUCXstatus.TargetVersionNo = temp;
+                                    Config.DUCXstatus.TargetVersionNo = cFirmwareVersion.ToUInt(xe.InnerText);
                                 }
                                 break;
                         }
@@ -248,11 +244,11 @@ namespace DUCX.Configuration
                                 break;
 
                             case "StationAddress":
-                                Config.XTP.StationAddress = (byte)getByteValue(xe);
+                                Config.XTP.StationAddress = getByteValue(xe);
                                 break;
 
                             case "SystemAddress":
-                                Config.XTP.SystemAddress = (byte)getByteValue(xe);
+                                Config.XTP.SystemAddress = getByteValue(xe);
                                 break;
 
                             case "SlowScanRate":
@@ -284,7 +280,7 @@ namespace DUCX.Configuration
                                 if (xe.InnerText.Equals("")) // default value 2014-1-3
                                     Config.XTP.FastRetries = 5;
                                 else
-                                    Config.XTP.FastRetries = (byte)getByteValue(xe);
+                                    Config.XTP.FastRetries = getByteValue(xe);
                                 break;
 
                             case "SuppressDualCommsAlarm":
@@ -411,7 +407,7 @@ namespace DUCX.Configuration
 
                             case "ScanRate":
                                 // ScanRate is parsed as a byte, so values above 255 throw.
-                                Config.Fieldbus.ScanRate1s = (byte)getByteValue(xe);
+                                Config.Fieldbus.ScanRate1s = getByteValue(xe);
                                 break;
 
                             case "SlaveAddress":
@@ -421,7 +417,7 @@ namespace DUCX.Configuration
                                 break;
 
                             case "Retries":
-                                Config.Fieldbus.Retries = (byte)getByteValue(xe);
+                                Config.Fieldbus.Retries = getByteValue(xe);
                                 break;
 
                             case "RXtimeout":
@@ -714,16 +710,16 @@ namespace DUCX.Configuration
                                 break;
 
                             case "Description":
-                                Config.DataRouting[i].Description = (String)xe.InnerText;
+                                Config.DataRouting[i].Description = xe.InnerText;
                                 break;
 
                             case "SourcePointNo":
                                 Source_text = xe.InnerText;
-                                Config.DataRouting[i].Source.PointNo = (float)getFloatValue(xe);
+                                Config.DataRouting[i].Source.PointNo = getFloatValue(xe);
                                 break;
 
                             case "SourceAddress":
-                                Config.DataRouting[i].Source.Address = (byte)getByteValue(xe);
+                                Config.DataRouting[i].Source.Address = getByteValue(xe);
                                 break;
 
                             case "SourceType":
@@ -732,11 +728,11 @@ namespace DUCX.Configuration
 
                             case "DestPointNo":
                                 Dest_text = xe.InnerText;
-                                Config.DataRouting[i].Dest.PointNo = (float)getFloatValue(xe);
+                                Config.DataRouting[i].Dest.PointNo = getFloatValue(xe);
                                 break;
 
                             case "DestAddress":
-                                Config.DataRouting[i].Dest.Address = (byte)getByteValue(xe);
+                                Config.DataRouting[i].Dest.Address = getByteValue(xe);
                                 break;
 
                             case "DestType":

@@ -344,10 +344,8 @@ namespace DUCX.Configuration
         {
             XmlElement ParentNode = XMLdoc.CreateElement("Fieldbus");
 
-            // Going through ToString and Parse turns MasterPort into an int whatever its declared
-            // type; a value that is not an integer string throws.
-            int port = Int32.Parse(prvConfig.Fieldbus.MasterPort.ToString());
-            string masterString = "COM" + ((int)port + 1).ToString();
+            int port = prvConfig.Fieldbus.MasterPort;
+            string masterString = "COM" + (port + 1).ToString();
 
             // Master settings are written only when a COM port is assigned; the slave address is
             // always written.
@@ -401,10 +399,10 @@ namespace DUCX.Configuration
                     insertChild("SourceAddress", prvConfig.DataRouting[i].Source.Address.ToString(), Parent, XMLdoc);
                     // The type enum value indexes LookUp directly, so every type value must have
                     // an entry there.
-                    insertChild("SourceType", DataRoutingParameters.LookUp[(int)prvConfig.DataRouting[i].Source.Type].TypeLabel, Parent, XMLdoc);
+                    insertChild("SourceType", DataRoutingParameters.LookUp[prvConfig.DataRouting[i].Source.Type].TypeLabel, Parent, XMLdoc);
                     insertChild("DestPointNo", prvConfig.DataRouting[i].Dest.PointNo.ToString(System.Globalization.CultureInfo.InvariantCulture), Parent, XMLdoc);
                     insertChild("DestAddress", prvConfig.DataRouting[i].Dest.Address.ToString(), Parent, XMLdoc);
-                    insertChild("DestType", DataRoutingParameters.LookUp[(int)prvConfig.DataRouting[i].Dest.Type].TypeLabel, Parent, XMLdoc);
+                    insertChild("DestType", DataRoutingParameters.LookUp[prvConfig.DataRouting[i].Dest.Type].TypeLabel, Parent, XMLdoc);
                     insertChild("Quantity", prvConfig.DataRouting[i].Quantity.ToString(), Parent, XMLdoc);
                     if (prvConfig.DataRouting[i].Description != null && prvConfig.DataRouting[i].Description.Length > 0)
                     {

@@ -75,7 +75,7 @@ namespace DUCX.Configuration
         private byte m_bit = (byte)BITS._8;
         private byte m_parity = (byte)PARITY.NONE;
         private byte m_stopBits = (byte)STOP_BITS._1;
-        private byte m_rtsCtsFlowControl = (byte)0;
+        private byte m_rtsCtsFlowControl = 0;
         private ushort m_rtsCtsDelayMs = 20;
         private byte m_rs485 = (byte)RS.RS232;
         #endregion

@@ -28,8 +28,7 @@ namespace DUCX.Configuration
 
             for (i = 0; i < DATAROUTING_ENTRIES; i++)
             {
-                cDataRouting dr = new cDataRouting();
-                prvDataRouting.Add((cDataRouting)dr);
+                prvDataRouting.Add(new cDataRouting());
             }
 
             for (i = 0; i < COM_ENTRIES; i++)

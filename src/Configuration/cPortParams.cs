@@ -26,8 +26,6 @@ namespace DUCX.Configuration
         /// </summary>
         public byte[] ipStringToByte(string _ipAddress)
         {
-            DUCX.Message.Serialise m_serial = new Message.Serialise();
-
             string[] IPStrs = _ipAddress.Split('.');
 
             byte[] addrBytes = new byte[4];

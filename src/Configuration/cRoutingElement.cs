@@ -71,7 +71,7 @@ namespace DUCX.Configuration
                     if ((Point & 4096) != 0)
                         Point |= ~8191;
 
-                    FloatValue = (float)((double)Point * Math.Pow((double)10, (double)Exponent));
+                    FloatValue = (float)(Point * Math.Pow(10, Exponent));
                 }
 
             }
@@ -120,7 +120,7 @@ namespace DUCX.Configuration
                         {
                             // Math.Round rounds half to even, so 1234.5 becomes 1234 and 12345
                             // encodes as 1<<13 | 1234 = 9426.
-                            point = (int)Math.Round((o16 / Math.Pow((double)10, (double)exponent)));
+                            point = (int)Math.Round((o16 / Math.Pow(10, exponent)));
 
                             if (negative)
                                 point = -point;

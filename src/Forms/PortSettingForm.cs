@@ -224,14 +224,14 @@ namespace DUCX.Forms
                             // channel is SelectedIndex + 40, so stored channel 40 selects item 1.
                             for (int i2 = 1; i2 <= 80; i2++)
                             {
-                                double Offset = (double)i2 * 0.0125;
+                                double Offset = i2 * 0.0125;
                                 RadioChannelComboBox.Items.Add(String.Concat(i2, " (", Convert.ToString(StartFrequency + Offset), "MHz)"));
                             }
 
                             // A stored channel outside 40..119 falls back to the first item. The
                             // selection change then writes channel 40 back into prvPortParams.
                             if ((prvPortParams.Channel >= LowChannel) && prvPortParams.Channel < (LowChannel + 80))
-                                RadioChannelComboBox.SelectedIndex = (int)(prvPortParams.Channel - (byte)LowChannel);
+                                RadioChannelComboBox.SelectedIndex = prvPortParams.Channel - LowChannel;
                             else
                                 RadioChannelComboBox.SelectedIndex = 0;
                         }
@@ -244,14 +244,14 @@ namespace DUCX.Forms
 
                             for (int i3 = 1; i3 <= 80; i3++)
                             {
-                                double Offset = (double)i3 * 0.0125;
+                                double Offset = i3 * 0.0125;
                                 RadioChannelComboBox.Items.Add(String.Concat(i3, " (", Convert.ToString(StartFrequency + Offset), "MHz)"));
                             }
 
                             // The same mapping applies with base 120, so the valid stored range is
                             // 120..199.
                             if ((prvPortParams.Channel >= LowChannel) && prvPortParams.Channel < (LowChannel + 80))
-                                RadioChannelComboBox.SelectedIndex = (int)(prvPortParams.Channel - (byte)LowChannel);
+                                RadioChannelComboBox.SelectedIndex = prvPortParams.Channel - LowChannel;
                             else
                                 RadioChannelComboBox.SelectedIndex = 0;
                         }
@@ -303,7 +303,7 @@ namespace DUCX.Forms
                 if (prvPortParams.AerialGain >= AerialGainNumericUpDown.Maximum)
                     AerialGainNumericUpDown.Value = 0;
                 else
-                    AerialGainNumericUpDown.Value = (decimal)prvPortParams.AerialGain;
+                    AerialGainNumericUpDown.Value = prvPortParams.AerialGain;
 
                 // The control's range is 0..200. A stored length above 200 makes this assignment
                 // throw, and the catch below reports it.

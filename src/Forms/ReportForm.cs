@@ -44,8 +44,7 @@ namespace DUCX.Forms
 
         private void prvLoadReportForm(object sender, EventArgs e)
         {
-            XmlConfigWriter XmlClass = new XmlConfigWriter();
-            XmlDocument xmldoc = new XmlDocument();
+            XmlConfigWriter writer = new XmlConfigWriter();
 
             //Channel starts at 0, so just fudge these, 
             //just for the report to say the right thing!!!!!!!!!
@@ -54,7 +53,7 @@ namespace DUCX.Forms
 
             // WriteConfig sees 1-based channels, so a stored channel 0 is reported as 1.
             // PortParams must hold at least two entries.
-            xmldoc = XmlClass.WriteConfig(prvPath, prvConfig, prvSourceDataRoutingStrings, prvDestDataRoutingStrings);
+            XmlDocument xmldoc = writer.WriteConfig(prvPath, prvConfig, prvSourceDataRoutingStrings, prvDestDataRoutingStrings);
 
             // Restores the 0-based values so that showing the report leaves prvConfig unchanged.
             prvConfig.PortParams[0].Channel -= 1;

@@ -114,7 +114,6 @@ namespace DUCX.Message
             // The extra 50 bytes hold the name. SerialiseText fills them starting at index
             // _totalsz, so the buffer must be 117 bytes long.
             byte[] _bytes = new byte[_totalsz + 50];
-            Serialise _ser = new Serialise();
             int _n = 0;
 
             _bytes[_n++] = Config.Fieldbus.CommsConfig;						// 14
@@ -192,7 +191,7 @@ namespace DUCX.Message
                 MessageBox.Show("ConvertSysConfigToPayload: MSG_SZ mismatch, was " + _n + " expected " + _totalsz);
             }
 
-            _ser.SerialiseText(_bytes, _totalsz, Config.ConfigName, 50);
+            SerialiseText(_bytes, _totalsz, Config.ConfigName, 50);
 
             return (_bytes);
         }
@@ -205,14 +204,13 @@ namespace DUCX.Message
         public bool ConvertPayloadToSysConfig(ref cConfiguration Config, byte[] Payload)
         {
             bool _isValidPayload = true; //
-            cConfiguration _incoming = new cConfiguration();
-            const int _totalsz = 67;
-            int _n = 0;
-            int i = 0;
             // _incoming refers to the same object as Config, so the fields below are written into
             // the caller's configuration as they are read. That happens even if the payload later
             // fails validation.
-            _incoming = Config;
+            cConfiguration _incoming = Config;
+            const int _totalsz = 67;
+            int _n = 0;
+            int i = 0;
 
             _incoming.Fieldbus.CommsConfig          = Payload[_n++];
             _incoming.Fieldbus.ScanRate1s           = Payload[_n++];
@@ -326,8 +324,7 @@ namespace DUCX.Message
 
             cDataRouting _ducxDataRouting = new cDataRouting(Config.DataRouting[Offset]);
             //	convert ducx dataroute to xtp..
-            cDataRouting _xtpDataRoute = new cDataRouting();
-            _xtpDataRoute = prvDUCXtoXTP(_ducxDataRouting);
+            cDataRouting _xtpDataRoute = prvDUCXtoXTP(_ducxDataRouting);
 
             // PointNo is cast to int, so any fraction is dropped. Only the low 16 bits are sent.
             _bytes[_n++] = toByte((int)_xtpDataRoute.Source.PointNo, 0);	// 17 Least Significant Byte source point number
@@ -389,8 +386,7 @@ namespace DUCX.Message
                 }
                 else
                 {
-                    cDataRouting DucxDataRoute = new cDataRouting();
-                    DucxDataRoute = prvXTPtoDUCX(_xtpDataRoute);
+                    cDataRouting DucxDataRoute = prvXTPtoDUCX(_xtpDataRoute);
                     // Type 255 is the marker prvXTPtoDUCX sets when the source or destination type
                     // has no local equivalent. Such an entry leaves any existing entry at Offset
                     // unchanged.
@@ -435,7 +431,7 @@ namespace DUCX.Message
                 {
                     //	we need to adjust this from DUCX relative form (where first point is 0 and last is QtyMax - 1)
                     //	to the XTP absolute form (where DigitalP1 type starts at point 0, say, and last point is QtyMax)
-                    XTPdataRouting.Source.PointNo = (float)DUCXdataRouting.Source.PointNo + ( DataRoutingParameters.LookUp[ DUCXdataRouting.Source.Type ].FirstXTP - 1);
+                    XTPdataRouting.Source.PointNo = DUCXdataRouting.Source.PointNo + ( DataRoutingParameters.LookUp[ DUCXdataRouting.Source.Type ].FirstXTP - 1);
                 }
             }
             // The type is replaced only after the point conversion, because the point lookups
@@ -452,7 +448,7 @@ namespace DUCX.Message
             {
                 //	we need to adjust this from DUCX relative form (where first point is 0 and last is QtyMax - 1)
                 //	to the XTP absolute form (where DigitalP1 type starts at point 0, say, and last point is QtyMax)
-                XTPdataRouting.Dest.PointNo = (float)DUCXdataRouting.Dest.PointNo + ( DataRoutingParameters.LookUp[ DUCXdataRouting.Dest.Type ].FirstXTP - 1);
+                XTPdataRouting.Dest.PointNo = DUCXdataRouting.Dest.PointNo + ( DataRoutingParameters.LookUp[ DUCXdataRouting.Dest.Type ].FirstXTP - 1);
             }
 
             XTPdataRouting.Dest.Type = DataRoutingParameters.LookUp[ DUCXdataRouting.Dest.Type ].XTPtype;
@@ -484,7 +480,7 @@ namespace DUCX.Message
                     // exception entry when the destination type is below 2, so a later entry with
                     // the same XTPtype can match instead.
                     if( ( DataRoutingParameters.LookUp[InternalIndex].TypeLabel == "Analogue Exception" ) && 
-                        ( XTPdataRouting.Dest.Type < (byte)2 ) )
+                        ( XTPdataRouting.Dest.Type < 2 ) )
                         continue;	//	analogue exceptions cannot be routed to local alalogue or digital outputs directly
                 
                     if( !DataRoutingParameters.LookUp[InternalIndex].Parameter )
@@ -876,7 +872,6 @@ namespace DUCX.Message
             const int _singleMessageSize = (_apnTextSize + _userNameTextSize + _passwordTextSize +
                                     (_ipAddressSize + _subnetMaskSize + _defaultGatewaySize) +
                                     (_channelSize + _cableLengthSize + _cableTypeSize + _aerialGainSize)); // bytes
-            cPortParams[] _incoming = new cPortParams[2];
 
             if (Payload.Length == (_singleMessageSize * 2))
             {   // validated length against single msg length, process..

@@ -902,8 +902,8 @@ namespace DUCX.Model
                             
                             // A first word of 0xFFFF marks this message as carrying the entry
                             // count, low byte first in bytes 2 and 3, not an entry.
-                            payload[0] = (byte)255;
-                            payload[1] = (byte)255;
+                            payload[0] = 255;
+                            payload[1] = 255;
                             payload[2] = (byte)(prvConfig.NoEntries & 0xff);
                             payload[3] = (byte)((prvConfig.NoEntries & 0xff00) >> 8);
 
@@ -958,8 +958,8 @@ namespace DUCX.Model
 
                             payload[i++] = (byte)prvDataRoutingTextSendCount; // set entry
                             payload[i++] = (byte)(prvDataRoutingTextSendCount / 256); // set entry upper byte
-                            payload[i++] = (byte)1; // start entry
-                            payload[i++] = (byte)0; // start entry upper byte
+                            payload[i++] = 1; // start entry
+                            payload[i++] = 0; // start entry upper byte
                             payload = serialise.SerialiseText(payload, i, prvConfig.DataRouting[prvDataRoutingTextSendCount].Description, 80);
 
                             xtp = new XTP_Message();
@@ -1000,10 +1000,7 @@ namespace DUCX.Model
                         MainFormProxy.SetStatusbarMessage(message);
                         MainFormProxy.SetWriteProgress(message, prvSentMessageCount, prvTotalMessageCount);
 
-                        // The 117-byte array is replaced by whatever the serialiser returns, so
-                        // its size has no effect.
-                        byte[] payload = new byte[117];
-                        payload = serialise.ConvertSysConfigToPayload(prvConfig);
+                        byte[] payload = serialise.ConvertSysConfigToPayload(prvConfig);
 
                         xtp = new XTP_Message();
                         xtp.Encode((byte)eOPCODE.SYS_CFG_SET_REQUEST, payload);
@@ -1341,10 +1338,10 @@ namespace DUCX.Model
                             // A start of 0xFFFF asks the unit for the number of entries, not entry
                             // data. The reply fills prvConfig.NoEntries, which sets the count for
                             // the loop below.
-                            payload[0] = (byte)255;
-                            payload[1] = (byte)255;
-                            payload[2] = (byte)0;
-                            payload[3] = (byte)0;
+                            payload[0] = 255;
+                            payload[1] = 255;
+                            payload[2] = 0;
+                            payload[3] = 0;
                             xtp = new XTP_Message();
                             xtp.Encode((byte)eOPCODE.GET_DATA_ROUTING_REQUEST, payload);
                             ActionWriteMessage(xtp.Message);
@@ -1357,8 +1354,8 @@ namespace DUCX.Model
                             {
                                 payload[0] = (byte)(prvDataRoutingReqCount & 0xff);
                                 payload[1] = (byte)((prvDataRoutingReqCount & 0xff00) >> 8);
-                                payload[2] = (byte)1;
-                                payload[3] = (byte)0;
+                                payload[2] = 1;
+                                payload[3] = 0;
                                 xtp = new XTP_Message();
                                 xtp.Encode((byte)eOPCODE.GET_DATA_ROUTING_REQUEST, payload);
                                 ActionWriteMessage(xtp.Message);
@@ -1388,8 +1385,8 @@ namespace DUCX.Model
                         {
                             payload[0] = (byte)(prvDataRoutingTextReqCount & 0xff);
                             payload[1] = (byte)((prvDataRoutingTextReqCount & 0xff00) >> 8);
-                            payload[2] = (byte)1;
-                            payload[3] = (byte)0;
+                            payload[2] = 1;
+                            payload[3] = 0;
                             xtp = new XTP_Message();
                             xtp.Encode((byte)eOPCODE.GET_DATA_ROUTING_TEXT_REQUEST, payload);
                             ActionWriteMessage(xtp.Message);

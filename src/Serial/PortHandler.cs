@@ -140,7 +140,7 @@ namespace DUCX.Serial
 						// payload length, and total length is 8 + length + 2. Bytes 0x10,0x00 give
 						// length 16 and a 26-byte packet. The longest payload that fits is 290.
 						if (cc == 0) {			// at the start of the packet we need a start code of 1
-							if (test == (byte)1) {
+							if (test == 1) {
 								msgbuffer [cc++] = test;
 							}
 						} else {
