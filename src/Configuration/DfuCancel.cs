@@ -1,3 +1,5 @@
+using DUCX.Constants;
+
 namespace DUCX.Configuration
 {
     /// <summary>
@@ -30,21 +32,21 @@ namespace DUCX.Configuration
         {
             string cancelState = "";
             
-            switch (m_cancelState)
+            switch ((DFUCancelState)m_cancelState)
             {
-                case (0x00):
+                case DFUCancelState.DFU_STATE_IDLE:
                     cancelState = "Idle";
                     break;
-                case (0x01):
+                case DFUCancelState.DFU_STATE_INITIALISING:
                     cancelState = "Initialising";
                     break;
-                case (0x02):
+                case DFUCancelState.DFU_STATE_DATA:
                     cancelState = "Data";
                     break;
-                case (0x03):
+                case DFUCancelState.DFU_STATE_VERIFY:
                     cancelState = "Verify";
                     break;
-                case (0x04):
+                case DFUCancelState.DFU_STATE_SELECT:
                     cancelState = "Select";
                     break;
                 default:
@@ -63,31 +65,31 @@ namespace DUCX.Configuration
         {
             string cancelReason = "";
             
-            switch (m_cancelReason)
+            switch ((DFUCancelReasons)m_cancelReason)
             {
-                case (0x05):
+                case DFUCancelReasons.DFU_CANCEL_REASON_DATA_LEN:
                     cancelReason = "Invalid sized data message";
                     break;
-                case (0x03):
+                case DFUCancelReasons.DFU_CANCEL_REASON_DATA_READ_FAIL:
                     cancelReason = "Data read failed";
                     break;
-                case (0x04):
+                case DFUCancelReasons.DFU_CANCEL_REASON_DATA_WRITE_FAIL:
                     cancelReason = "Data write failed";
                     break;
-                case (0x08):
+                case DFUCancelReasons.DFU_CANCEL_REASON_IMAGE_SELECT_FAIL:
                     cancelReason = "Image select failed";
                     break;
-                case (0x01):
+                case DFUCancelReasons.DFU_CANCEL_REASON_INIT_FAIL:
                     cancelReason = "Initialisation failed";
                     break;
-                case (0x02):
+                case DFUCancelReasons.DFU_CANCEL_REASON_BUILD_TOO_BIG:
                     cancelReason = "Firmware too big for bank";
                     break;
                 // A reason of 0 means an unexpected message. It does not mean no error.
-                case (0x00):
+                case DFUCancelReasons.DFU_CANCEL_REASON_UNEXPECTED_MSG:
                     cancelReason = "Unexpected message received";
                     break;
-                case (0x07):
+                case DFUCancelReasons.DFU_CANCEL_REASON_VERIFY_FAIL:
                     cancelReason = "Image verification failed";
                     break;
                 default:

@@ -1,6 +1,7 @@
 using System; 
 using System.Linq;
 
+using DUCX.Constants;
 using DUCX.Message;
 
 namespace DUCX.Configuration
@@ -17,7 +18,7 @@ namespace DUCX.Configuration
         /// Indexed directly by station address. Slot 0 exists, so 251 entries cover addresses 0 to
         /// 250.
         /// </summary>
-        private uint[] m_ipList = new uint[251];
+        private uint[] m_ipList = new uint[Defines.IP_MAX_ENTRIES];
 
         public uint[] IPlist
         {
@@ -38,7 +39,7 @@ namespace DUCX.Configuration
             {
                 if (_ipAddr.Length == 4)
                 {
-                    if (_StationAddress < 251) // 1-250
+                    if (_StationAddress < Defines.IP_MAX_ENTRIES) // 1-250
                     {
                         m_ipList[_StationAddress] = serialiser.toUInt32(_ipAddr);
                     }

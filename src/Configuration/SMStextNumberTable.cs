@@ -8,7 +8,7 @@ namespace DUCX.Configuration
 
         public const int MAX_SMS_NUMBERS_V1_0_17 = 5; // number of entries
 
-        public const int MAX_SMS_DIGITS = 16; // max numbers in list
+        public const int MAX_SMS_DIGITS = 16; // bytes in one number, its closing NUL included
 
         /// <summary>
         /// The list has 15 slots. Unset slots hold null, which GetSmsNumber returns as is.

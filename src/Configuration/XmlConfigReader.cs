@@ -464,11 +464,11 @@ namespace DUCX.Configuration
                                     switch (xe.InnerText)
                                     {
                                         case "7":
-                                            Config.CommsConfig[i].Bits = 0;
+                                            Config.CommsConfig[i].Bits = cBitLength.BITS7;
                                             break;
 
                                         case "8":
-                                            Config.CommsConfig[i].Bits = 1;
+                                            Config.CommsConfig[i].Bits = cBitLength.BITS8;
                                             break;
                                     }
                                 }
@@ -479,15 +479,15 @@ namespace DUCX.Configuration
                                     switch (xe.InnerText)
                                     {
                                         case "Odd":
-                                            Config.CommsConfig[i].Parity = 1;
+                                            Config.CommsConfig[i].Parity = cParity.ODD;
                                             break;
 
                                         case "Even":
-                                            Config.CommsConfig[i].Parity = 0;
+                                            Config.CommsConfig[i].Parity = cParity.EVEN;
                                             break;
 
                                         case "None":
-                                            Config.CommsConfig[i].Parity = 2;
+                                            Config.CommsConfig[i].Parity = cParity.NONE;
                                             break;
                                     }
                                 }
@@ -498,11 +498,11 @@ namespace DUCX.Configuration
                                     switch (xe.InnerText)
                                     {
                                         case "RS232":
-                                            Config.CommsConfig[i].RS485 = 0;
+                                            Config.CommsConfig[i].RS485 = cLinkTypes.CONFIG_RS232;
                                             break;
 
                                         case "RS485":
-                                            Config.CommsConfig[i].RS485 = 1;
+                                            Config.CommsConfig[i].RS485 = cLinkTypes.CONFIG_RS485;
                                             break;
                                     }
                                 }
@@ -514,19 +514,19 @@ namespace DUCX.Configuration
                                     switch (xe.InnerText)
                                     {
                                         case "0.5":
-                                            Config.CommsConfig[i].StopBits = 1;
+                                            Config.CommsConfig[i].StopBits = cStopBits.HALF;
                                             break;
 
                                         case "1":
-                                            Config.CommsConfig[i].StopBits = 0;
+                                            Config.CommsConfig[i].StopBits = cStopBits.ONE;
                                             break;
 
                                         case "1.5":
-                                            Config.CommsConfig[i].StopBits = 3;
+                                            Config.CommsConfig[i].StopBits = cStopBits.ONE_HALF;
                                             break;
 
                                         case "2":
-                                            Config.CommsConfig[i].StopBits = 2;
+                                            Config.CommsConfig[i].StopBits = cStopBits.TWO;
                                             break;
                                     }
                                 }
@@ -538,7 +538,7 @@ namespace DUCX.Configuration
                                     if (xe.InnerText == "Yes")
                                     {
 
-                                        Config.CommsConfig[i].RTS_CTSflowControl =0x01;
+                                        Config.CommsConfig[i].RTS_CTSflowControl = cFlowControl.ENABLED;
                                     }
                                 }
                                 break;

@@ -210,11 +210,11 @@ namespace DUCX.Configuration
                 // An unlisted code leaves the element empty rather than failing.
                 switch (prvConfig.CommsConfig[i].Bits)
                 {
-                    case 0:
+                    case cBitLength.BITS7:
                         Bits = "7";
                         break;
 
-                    case 1:
+                    case cBitLength.BITS8:
                         Bits = "8";
                         break;
                 }
@@ -222,15 +222,15 @@ namespace DUCX.Configuration
                 string Parity = "";
                 switch (prvConfig.CommsConfig[i].Parity)
                 {
-                    case 0:
+                    case cParity.EVEN:
                         Parity = "Even";
                         break;
 
-                    case 1:
+                    case cParity.ODD:
                         Parity = "Odd";
                         break;
 
-                    case 2:
+                    case cParity.NONE:
                         Parity = "None";
                         break;
                 }
@@ -240,31 +240,31 @@ namespace DUCX.Configuration
                 // and 3 is 1.5.
                 switch (prvConfig.CommsConfig[i].StopBits)
                 {
-                    case 1:
+                    case cStopBits.HALF:
                         StopBits = "0.5";
                         break;
 
-                    case 0:
+                    case cStopBits.ONE:
                         StopBits = "1";
                         break;
 
-                    case 3:
+                    case cStopBits.ONE_HALF:
                         StopBits = "1.5";
                         break;
 
-                    case 2:
+                    case cStopBits.TWO:
                         StopBits = "2";
                         break;
                 }
 
                 string RS485 = "RS232";
-                if (prvConfig.CommsConfig[i].RS485 == 1)
+                if (prvConfig.CommsConfig[i].RS485 == cLinkTypes.CONFIG_RS485)
                 {
                     RS485 = "RS485";
                 }
 
                 string FlowControl = "No";
-                if (prvConfig.CommsConfig[i].RTS_CTSflowControl != 0)
+                if (prvConfig.CommsConfig[i].RTS_CTSflowControl != cFlowControl.DISABLED)
                 {
                     FlowControl = "Yes";
                 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DUCX.Constants;
 
 namespace DUCX.Configuration
 {
@@ -143,7 +144,7 @@ namespace DUCX.Configuration
         /// </summary>
         private List<cDataRouting> prvDataRouting = new List<cDataRouting>(DATAROUTING_ENTRIES);
         private List<cCommsConfig> prvCommsConfig = new List<cCommsConfig>(COM_ENTRIES);
-        private byte[] prvCommsRouting = new byte[251];
+        private byte[] prvCommsRouting = new byte[Defines.COMMS_BLOCKS];
         private ushort prvStartAddress = 0;
         private ushort prvNoOfEntries = 0;
         private cDUCXstatus prvDUCXstatus = new cDUCXstatus();

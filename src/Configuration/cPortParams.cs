@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using DUCX.Constants;
 
 namespace DUCX.Configuration
 {
@@ -83,12 +84,12 @@ namespace DUCX.Configuration
         /// <summary>
         /// Recomputed on every read, so later changes to APN are picked up.
         /// </summary>
-        public byte[] ApnBytes { get { return ConvertStringToArray(m_apn, 50); } }
+        public byte[] ApnBytes { get { return ConvertStringToArray(m_apn, Defines.APN_MAX_LEN); } }
         public string Interface { get { return m_Interface; } set { m_Interface = value; } }
         public string UserName { get { return m_userName; } set { m_userName = value; } }
-        public byte[] UserNameBytes { get { return ConvertStringToArray(m_userName, 20); } }
+        public byte[] UserNameBytes { get { return ConvertStringToArray(m_userName, Defines.USERNAME_MAX_LEN); } }
         public string Password { get { return m_password; } set { m_password = value; } }
-        public byte[] PasswordBytes { get { return ConvertStringToArray(m_password, 20); } }
+        public byte[] PasswordBytes { get { return ConvertStringToArray(m_password, Defines.PASSWORD_MAX_LEN); } }
         public byte[] IpAddress { get { return m_ipAddress; } set { m_ipAddress = value; } }
         public string IpAddressString { get { return ConvertIParrayToString(m_ipAddress); } set { m_ipAddress = ipStringToByte(value); } }
         public byte[] SubnetMask { get { return m_subnetMask; } set { m_subnetMask = value; } }

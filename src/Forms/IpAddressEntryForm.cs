@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using DUCX.Constants;
 
 namespace DUCX.Forms
 {
@@ -82,7 +83,7 @@ namespace DUCX.Forms
 			m_ipAddress = ipEntryIpAddressControl.GetAddressBytes();
 			// Addresses 251 and up are rejected without a message. The up-down Maximum of 250
 			// normally prevents this.
-			if (m_StationAddress >= 251) {
+			if (m_StationAddress >= Defines.IP_MAX_ENTRIES) {
 				inputValid = false;
 			}
 			else if (m_parent.ipAddressExists(m_StationAddress)){

@@ -110,10 +110,10 @@ namespace DUCX.Message
         /// </summary>
         public byte[] ConvertSysConfigToPayload(cConfiguration Config)
         {
-            const int _totalsz = 67;
+            const int _totalsz = Defines.SYS_CONFIG_LENGTH;
             // The extra 50 bytes hold the name. SerialiseText fills them starting at index
             // _totalsz, so the buffer must be 117 bytes long.
-            byte[] _bytes = new byte[_totalsz + 50];
+            byte[] _bytes = new byte[_totalsz + Defines.FILE_NAME_LENGTH];
             int _n = 0;
 
             _bytes[_n++] = Config.Fieldbus.CommsConfig;						// 14
@@ -191,7 +191,7 @@ namespace DUCX.Message
                 MessageBox.Show("ConvertSysConfigToPayload: MSG_SZ mismatch, was " + _n + " expected " + _totalsz);
             }
 
-            SerialiseText(_bytes, _totalsz, Config.ConfigName, 50);
+            SerialiseText(_bytes, _totalsz, Config.ConfigName, Defines.FILE_NAME_LENGTH);
 
             return (_bytes);
         }
@@ -208,7 +208,7 @@ namespace DUCX.Message
             // the caller's configuration as they are read. That happens even if the payload later
             // fails validation.
             cConfiguration _incoming = Config;
-            const int _totalsz = 67;
+            const int _totalsz = Defines.SYS_CONFIG_LENGTH;
             int _n = 0;
             int i = 0;
 
@@ -276,8 +276,8 @@ namespace DUCX.Message
             }
             else
             {
-                byte[] _lname = new byte[50];
-                for (byte _lname_count = 0; _lname_count < 50; _lname_count++)
+                byte[] _lname = new byte[Defines.FILE_NAME_LENGTH];
+                for (byte _lname_count = 0; _lname_count < Defines.FILE_NAME_LENGTH; _lname_count++)
                 {
                     _lname[_lname_count] = Payload[_n++];
                 }
@@ -625,10 +625,10 @@ namespace DUCX.Message
         public void SerialDataRoutingTextToConfig(cConfiguration Config, byte[] Payload, ushort _offset)
         {
             const int _totalsz = 84;
-            byte[] _dataRouteText = new byte[80];
+            byte[] _dataRouteText = new byte[Defines.DRT_TEXT_LENGTH];
             int n = 4;
             
-            for (int k = 0; k < 80; k++)
+            for (int k = 0; k < Defines.DRT_TEXT_LENGTH; k++)
             { // 5..84
                 _dataRouteText[k] = Payload[n++];
             }
@@ -646,7 +646,7 @@ namespace DUCX.Message
         /// </summary>
         public void ConvertPayloadToConfig_CommsRouting(cConfiguration Config, byte[] Payload)
         {
-            const int _totalsz = 251;   // 5 + 30 x 8 usb + 4 (x3) serial port
+            const int _totalsz = Defines.COMMS_BLOCKS;   // 5 + 30 x 8 usb + 4 (x3) serial port
             int _n=0;
             for( _n = 0; _n < _totalsz; ++_n )
             {
@@ -661,7 +661,7 @@ namespace DUCX.Message
         }
         public byte[] ConvertConfig_CommsRoutingToPayload(cConfiguration Config) 
         {   
-            const int _totalsz = 251;   // 5 + 30 x 8 usb + 4 (x3) serial port
+            const int _totalsz = Defines.COMMS_BLOCKS;   // 5 + 30 x 8 usb + 4 (x3) serial port
             byte[] _bytes = new byte[_totalsz];
             int _n = 0;
             for( _n = 0; _n < _totalsz; ++_n )
@@ -762,7 +762,7 @@ namespace DUCX.Message
 
             // If this check fails, the returned buffer is still sized for the request but is left
             // all zeros.
-            if( (_startAddress + _noEntries) <= 251 ) // dont try to access unallocated area of the table
+            if( (_startAddress + _noEntries) <= Defines.IP_MAX_ENTRIES ) // dont try to access unallocated area of the table
             {
                 _bytes[_n++] = toByte(_startAddress, 0);	// lsB node address
                 _bytes[_n++] = toByte(_startAddress, 1);	// msB node address
@@ -814,7 +814,7 @@ namespace DUCX.Message
                 _startAddress = toUInt16(new byte[2] { Payload[_n++], Payload[_n++] });
                 _noEntries = toUInt16(new byte[2] { Payload[_n++], Payload[_n++] });
 
-                if( (_startAddress + _noEntries) <= 251 ) // dont try to access unallocated area of the table
+                if( (_startAddress + _noEntries) <= Defines.IP_MAX_ENTRIES ) // dont try to access unallocated area of the table
                 {
                     _payloadDataSize = _noEntries * 4;
 
@@ -858,9 +858,9 @@ namespace DUCX.Message
         {
             bool _isValidPayload = true; // used to hold continue status of validation
             
-            const int _apnTextSize = 50;
-            const int _userNameTextSize = 20;
-            const int _passwordTextSize = 20;
+            const int _apnTextSize = Defines.APN_MAX_LEN;
+            const int _userNameTextSize = Defines.USERNAME_MAX_LEN;
+            const int _passwordTextSize = Defines.PASSWORD_MAX_LEN;
             const int _ipAddressSize = 4;
             const int _subnetMaskSize = 4;
             const int _defaultGatewaySize = 4;
@@ -911,9 +911,9 @@ namespace DUCX.Message
         /// </summary>
         private bool SinglePayloadToConfig_PortParameter(ref cConfiguration Config, int _comPortOffset, byte[] Payload, int _offset, int _msgSize)
         {
-            const int _apnTextSize = 50;
-            const int _userNameTextSize = 20;
-            const int _passwordTextSize = 20;
+            const int _apnTextSize = Defines.APN_MAX_LEN;
+            const int _userNameTextSize = Defines.USERNAME_MAX_LEN;
+            const int _passwordTextSize = Defines.PASSWORD_MAX_LEN;
 
             bool _isValidPayload = true; // used to hold continue status of validation
             cPortParams _incoming = new cPortParams();
@@ -968,16 +968,16 @@ namespace DUCX.Message
         /// </summary>
         public byte[] ConvertConfig_PortParametersToPayload(cConfiguration Config)
         {
-            const int _apnTextSize = 50;
-            const int _userNameTextSize = 20;
-            const int _passwordTextSize = 20;
+            const int _apnTextSize = Defines.APN_MAX_LEN;
+            const int _userNameTextSize = Defines.USERNAME_MAX_LEN;
+            const int _passwordTextSize = Defines.PASSWORD_MAX_LEN;
             const int _singleMessageSize = (_apnTextSize + _userNameTextSize + _passwordTextSize + (4*3) + 4); // bytes
             
             byte[] _bytes = new byte[2 * _singleMessageSize]; 
 
-            if( SingleConfig_PortParameterToPayload( Config, 0, ref _bytes, 0, 106 ) )
+            if( SingleConfig_PortParameterToPayload( Config, 0, ref _bytes, 0, _singleMessageSize ) )
             {
-                if( !SingleConfig_PortParameterToPayload( Config, 1, ref _bytes, 1, 106 ) )
+                if( !SingleConfig_PortParameterToPayload( Config, 1, ref _bytes, 1, _singleMessageSize ) )
                 {
                     _bytes = new byte[1];
                 }
@@ -1006,7 +1006,7 @@ namespace DUCX.Message
 
             int zi;
 
-            if( _apnText.Length == 50 )
+            if( _apnText.Length == Defines.APN_MAX_LEN )
             {
                 for (zi = 0; zi < _apnText.Length; zi++)
                 {
@@ -1018,7 +1018,7 @@ namespace DUCX.Message
                 _isValidPayload = false;
             }
 
-            if( _userNameText.Length == 20 )
+            if( _userNameText.Length == Defines.USERNAME_MAX_LEN )
             {
                 for (zi = 0; zi < _userNameText.Length; zi++)
                 {
@@ -1030,7 +1030,7 @@ namespace DUCX.Message
                 _isValidPayload = false;
             }
 
-            if( _passwordText.Length == 20 )
+            if( _passwordText.Length == Defines.PASSWORD_MAX_LEN )
             {
                 for (zi = 0; zi < _passwordText.Length; zi++)
                 {
@@ -1079,30 +1079,30 @@ namespace DUCX.Message
                 int maxTbNumbers;
                 if (Config.DUCXstatus.TargetVersionNo >= cFirmwareVersion.ToUInt(1, 0, 18))
                 {
-                    maxTbNumbers = 15;
+                    maxTbNumbers = SMStextNumberTable.MAX_SMS_NUMBERS;
                 }
                 else
                 {
-                    maxTbNumbers = 5;
+                    maxTbNumbers = SMStextNumberTable.MAX_SMS_NUMBERS_V1_0_17;
                 }
 
                 SMStextNumberTable _incoming = new SMStextNumberTable();
-                int _incomingSz = maxTbNumbers * 16;
-                byte[] _temp = new byte[16];
+                int _incomingSz = maxTbNumbers * SMStextNumberTable.MAX_SMS_DIGITS;
+                byte[] _temp = new byte[SMStextNumberTable.MAX_SMS_DIGITS];
                 string _numberOut = "";
 
                 if (Payload.Length == _incomingSz)
                 {
                     // The slot number is Index / 16, so empty slots keep their positions.
-                    for (int Index = 0; Index < Payload.Length; Index += 16)
+                    for (int Index = 0; Index < Payload.Length; Index += SMStextNumberTable.MAX_SMS_DIGITS)
                     {
                         Array.Clear(_temp, 0, _temp.Length);
                         _numberOut = "";
-                        Buffer.BlockCopy(Payload, Index, _temp, 0, 16);
+                        Buffer.BlockCopy(Payload, Index, _temp, 0, SMStextNumberTable.MAX_SMS_DIGITS);
                         _numberOut = toString(_temp);
                         if (_numberOut.Length != 0)
                         {
-                            if (!_incoming.SetSMSnumber(Index / 16, _numberOut))
+                            if (!_incoming.SetSMSnumber(Index / SMStextNumberTable.MAX_SMS_DIGITS, _numberOut))
                             {   // failed to fit in the data structure
                                 isValidPayload = false;
                                 break;
@@ -1143,11 +1143,11 @@ namespace DUCX.Message
                 ushort maxTbNumbers;
                 if (Config.DUCXstatus.TargetVersionNo >= cFirmwareVersion.ToUInt(1, 0, 18))
                 {
-                    maxTbNumbers = 15;
+                    maxTbNumbers = SMStextNumberTable.MAX_SMS_NUMBERS;
                 }
                 else
                 {
-                    maxTbNumbers = 5;
+                    maxTbNumbers = SMStextNumberTable.MAX_SMS_NUMBERS_V1_0_17;
                 }
 
                 List<byte> _payloadList = new List<byte>();
@@ -1155,7 +1155,7 @@ namespace DUCX.Message
                 int count = 0;
                 foreach (string _item in Config.SMSnumberTable.SMStextNumberList)
                 {
-                    byte[] _temp = StringToByteArray(_item, 16);
+                    byte[] _temp = StringToByteArray(_item, SMStextNumberTable.MAX_SMS_DIGITS);
                     // Numbers of 16 or more characters, and null entries, are left out. Later
                     // numbers then move up a slot.
                     if (_temp != null)
@@ -1165,7 +1165,7 @@ namespace DUCX.Message
                     }
                 }
 
-                byte[] _emptyNumber = new byte[16];
+                byte[] _emptyNumber = new byte[SMStextNumberTable.MAX_SMS_DIGITS];
                 Array.Clear(_emptyNumber, 0, _emptyNumber.Length);
 
                 // Padding only adds entries. If the list holds more numbers than maxTbNumbers, all

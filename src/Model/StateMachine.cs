@@ -888,13 +888,13 @@ namespace DUCX.Model
                             message = "Writing to device - Number of Routing Entries ";
 
                             // calculate total number of messages to be sent
-                            if (251 % prvIPtableMsgSize == 0)
+                            if (Defines.IP_MAX_ENTRIES % prvIPtableMsgSize == 0)
                             {
-                                prvTotalMessageCount = (prvConfig.NoEntries * 2) + 2 + ((251 / prvIPtableMsgSize) + 1);
+                                prvTotalMessageCount = (prvConfig.NoEntries * 2) + 2 + ((Defines.IP_MAX_ENTRIES / prvIPtableMsgSize) + 1);
                             }
                             else
                             {
-                                prvTotalMessageCount = (prvConfig.NoEntries * 2) + 2 + ((251 / prvIPtableMsgSize) + 2) + 1;
+                                prvTotalMessageCount = (prvConfig.NoEntries * 2) + 2 + ((Defines.IP_MAX_ENTRIES / prvIPtableMsgSize) + 2) + 1;
                             }
 
                             prvSentMessageCount = 0;
@@ -960,7 +960,7 @@ namespace DUCX.Model
                             payload[i++] = (byte)(prvDataRoutingTextSendCount / 256); // set entry upper byte
                             payload[i++] = 1; // start entry
                             payload[i++] = 0; // start entry upper byte
-                            payload = serialise.SerialiseText(payload, i, prvConfig.DataRouting[prvDataRoutingTextSendCount].Description, 80);
+                            payload = serialise.SerialiseText(payload, i, prvConfig.DataRouting[prvDataRoutingTextSendCount].Description, Defines.DRT_TEXT_LENGTH);
 
                             xtp = new XTP_Message();
                             xtp.Encode((byte)eOPCODE.SET_DATA_ROUTING_TEXT_REQUEST, payload);
@@ -1022,7 +1022,7 @@ namespace DUCX.Model
                         // 50, 50 and then 1, which is six messages. The block size is cut down to
                         // whatever remains for the last block, so it must be reset to 50
                         // afterwards or the next write would send one-entry blocks.
-                        int remaining = 251 - prvIPtableSendCount;
+                        int remaining = Defines.IP_MAX_ENTRIES - prvIPtableSendCount;
                         if (remaining > 0)
                         {
                             if (remaining < prvIPtableMsgSize)
@@ -1041,7 +1041,7 @@ namespace DUCX.Model
                         // Only once all 251 entries are covered are the counter and block size
                         // restored and the state moved on. Each MESSAGE_RECEIVED acknowledgement
                         // re-enters this case until then.
-                        if (prvIPtableSendCount >= 251)
+                        if (prvIPtableSendCount >= Defines.IP_MAX_ENTRIES)
                         {
                             prvIPtableSendCount = 0;
                             prvIPtableMsgSize = 50;
@@ -1420,7 +1420,7 @@ namespace DUCX.Model
                         // start index and count go low byte first in the four-byte payload.
                         ushort msgsize = 35;
 
-                        int remaining = 251 - prvIPtableReqCount;
+                        int remaining = Defines.IP_MAX_ENTRIES - prvIPtableReqCount;
                         // bounds check
                         payload = new byte[4];
                         if (remaining > 0)
@@ -1443,7 +1443,7 @@ namespace DUCX.Model
                         }
 
                         // prvIPtableReqCount is a field, reset here and at the start of each read.
-                        if (prvIPtableReqCount >= 251)
+                        if (prvIPtableReqCount >= Defines.IP_MAX_ENTRIES)
                         {
                             prvIPtableReqCount = 0;
                             prvCurrentReqMessageState = eSTATE_ID.REQUEST_PORT_PARAMETERS;
@@ -1790,7 +1790,7 @@ namespace DUCX.Model
                                             megalinkDFUConfig.UpgradeImageSize = (uint)(prvMasterFirmwareImage.Length / 2); //Upgrade image written in 16 bits. Need half number of bytes;
                                             switch (megalinkDFUConfig.UpgradeBank)
                                             {
-                                                case 1: //Sending to Bank 1. So send first half.
+                                                case Defines.BANK_A: //Sending to Bank 1. So send first half.
                                                     firmwareStartOffset = 0;
                                                     // The new array is PaddingSize bytes longer than the
                                                     // copied half. New arrays start zeroed, so the
@@ -1801,14 +1801,14 @@ namespace DUCX.Model
                                                     prvNewFirmwareImage = firmwareBank1;
                                                     matchesMegalink = true;
                                                     break;
-                                                case 2: //Sending to Bank 2. So send second half.
+                                                case Defines.BANK_B: //Sending to Bank 2. So send second half.
                                                     firmwareStartOffset = megalinkDFUConfig.UpgradeImageSize;
                                                     byte[] firmwareBank2 = new byte[megalinkDFUConfig.UpgradeImageSize + megalinkDFUConfig.PaddingSize];
                                                     Array.Copy(prvMasterFirmwareImage, firmwareStartOffset, firmwareBank2, 0, megalinkDFUConfig.UpgradeImageSize);
                                                     prvNewFirmwareImage = firmwareBank2;
                                                     matchesMegalink = true;
                                                     break;
-                                                case 0:
+                                                case Defines.NO_BANKS:
                                                     MainFormProxy.ShowError("DFU INIT Failed: Upgrade bank not set."); //should never happen
                                                     break;
                                                 default:
